@@ -1,0 +1,39 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+public class AnimationAndSoundEffectTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
+{
+	private Animator _animation;
+	public eButtons _eButtons;
+	
+	void Awake()
+	{
+		_animation = GetComponent<Animator>();
+	}
+	
+	public void OnPointerDown(PointerEventData eventData)
+	{
+		// The Animator is optional; a missing or destroyed one tests false here.
+		if (_animation)
+		{
+			_animation.Play("Pressed");
+		}
+	}
+
+	public void OnPointerUp(PointerEventData eventData)
+	{
+		if(_animation)
+		{
+			_animation.Play("Normal");
+		}
+	}
+	public void Click()
+	{
+	}
+	
+	public void OnPointerClick(PointerEventData eventData)
+	{
+		// Sound plays only on a completed click, Animator or not.
+		MainAudioSources.Instance.PlayEffectSound(_eButtons);
+	}
+}

@@ -1,0 +1,106 @@
+using LitJson;
+using System;
+using UnityEngine;
+
+public class LENOVOPlugin : MonoSingletion<LENOVOPlugin>
+{
+    private AndroidJavaObject _JaveObject;
+    private PluginPayVo m_PluginPayVo = null;
+
+    protected override void OnAwake()
+    {
+        base.OnAwake();
+
+        Transform pParent = GameObject.Find("ChannelMgr").transform;
+        gameObject.name = "LENOVOPlugin";
+        transform.SetParent(pParent, false);
+        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        _JaveObject = jc.GetStatic<AndroidJavaObject>("currentActivity");
+    }
+
+    public void Init()
+    {
+        Debug.Log("------------InitCOOLPADPlugin");
+    }
+
+    public void ExitGame()
+    {
+    }
+
+    public void Login()
+    {
+        _JaveObject.Call("login");
+    }
+
+    private void Signout(string args)
+    {
+        MonoSingletion<ChannelMgr>.Instance.Signout("");
+    }
+
+
+    private void CheckLoginSign(string args)
+    {
+        string[] retArr = args.Split('|');
+        WWWForm wf = new WWWForm();
+        wf.AddField("ticket", retArr[0]);
+
+        string url = CurrentBundleVersion.webGameServerIp + "lenovo/login/sign" + "";
+        NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
+        {
+            JsonData mData = s["data"];
+            string pid = Convert.ToString(mData["accountId"]);
+            LoginSuccess(pid);
+        });
+    }
+
+    /// <summary>
+    /// 上传角色信息
+    /// </summary>
+    public void UpLoadRoleInfo(string rolename, string uid)
+    {
+    }
+
+    private void LoginSuccess(string pid)
+    {
+        Debug.Log("----pid:" + pid);
+        MonoSingletion<ChannelMgr>.Instance.DispatchLogin(pid);
+
+    }
+    private void LoginFaile(string errStr)
+    {
+        if (string.IsNullOrEmpty(errStr))
+        {
+            errStr = "登录失败,请检查重试！";
+        }
+        SystemMessage.Instance.Set_SureButtonName("确定");
+        SystemMessage.Instance.SetMessage("提示", errStr, "", null, null, false);
+    }
+
+
+    public void Pay(string Product_Id = "1", string Product_Name = "10元宝", string Product_Price = "1", string Product_Desc = "")
+    {
+        float money = (float.Parse(Product_Price) * 100);
+        double val = Math.Floor(money);
+
+        m_PluginPayVo = new PluginPayVo(Product_Id, Product_Name, val.ToString(), Product_Desc);
+        PayGetSigin();
+    }
+
+    void PayGetSigin()
+    {
+        string cpinfo = GameMain.m_uid + "_" + m_PluginPayVo.Product_Id + "_" + m_PluginPayVo.Product_Name;
+        string partId = "YOUR_LENOVO_PART_ID";
+        string retArr = partId + "|" + m_PluginPayVo.Product_Price + "|" + cpinfo;
+        _JaveObject.Call("pay", retArr);
+    }
+    private void PaySuccess(string args)
+    {
+        NetLinkerWaitMgr.instance.EndWaitUI("PayWaitEffectClock");
+        SystemMessage.Instance.Set_SureButtonName("确定");
+        SystemMessage.Instance.SetMessage("提示", "购买成功,到账可能有延迟,如有问题请联系客服!", "", null, null, false);
+    }
+    private void PayFail(string errorStr)
+    {
+        NetLinkerWaitMgr.instance.EndWaitUI("PayWaitEffectClock");
+    }
+}

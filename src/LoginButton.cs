@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Utility;
+
+public class LoginButton : MonoBehaviour
+{
+}

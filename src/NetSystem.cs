@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class NetSystem: MonoBehaviour
+{
+	#region  field
+
+	public GameObject netSystemObj;
+
+	private static NetSystem m_instance;
+	public static NetSystem Instance {
+		get { return m_instance;}
+		set { m_instance = value;}
+	}
+	public GameObject sureBtnObj;
+	public GameObject cancelBtnObj;
+	public Text m_DesText;
+	public Text m_SureText;
+	public Text m_CancelText;
+	public DELE_VOID m_sureCallFun;
+	public DELE_VOID m_cancelCallFun;
+    #endregion
+
+
+
+    private void Awake(){
+		m_instance = this; 
+	}
+	/// <summary>
+	/// Clears both callbacks when this component is disabled, so a later click cannot run a handler
+	/// left over from an earlier dialog.
+	/// </summary>
+	private void OnDisable(){
+		m_sureCallFun = null;
+		m_cancelCallFun = null;
+	}
+	/// <summary>
+	/// Reuses the one dialog: each call overwrites the text and both callbacks, so only the most
+	/// recent caller's callbacks run. Passing isCancel false hides the cancel button.
+	/// </summary>
+	public void OpenSystem(string str,string sureText ="",string cancelText="",DELE_VOID sureCallFun=null,DELE_VOID cancelCallFun=null,bool isCancel=true){
+		m_DesText.text = str;
+		m_SureText.text = sureText;
+		m_CancelText.text = cancelText;
+
+		m_sureCallFun = sureCallFun;
+		m_cancelCallFun = cancelCallFun;
+		cancelBtnObj.SetActive (isCancel);
+		netSystemObj.SetActive(true);
+	}
+	void Start ()
+	{
+		// Runs the callback first and then hides the dialog, whichever button is pressed.
+		sureBtnObj.GetComponent<Button>().onClick.AddListener(()=>{
+			if(m_sureCallFun!=null){
+				m_sureCallFun();
+			}
+			netSystemObj.SetActive(false);
+		});
+		cancelBtnObj.GetComponent<Button>().onClick.AddListener(()=>{
+			if(m_cancelCallFun!=null){
+				m_cancelCallFun();
+			}
+			netSystemObj.SetActive(false);
+		});
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class VoiceConfig
+{
+    public int ID;
+    public string VoiceName;
+    public int Type;
+}
