@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoDate
+{
+    /// <summary>
+    /// A calendar event starts: the place and the event id.
+    /// </summary>
+    public class STC_Calendar : IExtensible
+    {
+        public byte placeid;
+        public byte id;
+        public STC_Calendar()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref placeid);
+            ar.DoSomething(ref id);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtocolBuffer;
+
+namespace ProtoMain
+{
+    /// <summary>
+    /// The total number of gifts given.
+    /// </summary>
+    public class STC_GiftCount : IExtensible
+    {
+        public ushort gift_count;
+        public STC_GiftCount()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref gift_count);
+        }
+    }
+}

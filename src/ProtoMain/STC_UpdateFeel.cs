@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoMain
+{
+    /// <summary>
+    /// A girl's new feeling value.
+    /// </summary>
+    public class STC_UpdateFeel : IExtensible
+    {
+        public ushort Girlid;
+        public ushort Feel;
+        public STC_UpdateFeel()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref Girlid);
+            ar.DoSomething(ref Feel);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using ProtocolBuffer;
+
+namespace ProtoShop
+{
+    /// <summary>
+    /// A girl bought.
+    /// </summary>
+    public class STC_BuyGirl : IExtensible
+    {
+        public byte girlid;
+        public STC_BuyGirl()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref girlid);
+        }
+    }
+}

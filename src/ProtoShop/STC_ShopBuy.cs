@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoShop
+{
+    /// <summary>
+    /// A consumable bought.
+    /// </summary>
+    public class STC_ShopBuy : IExtensible
+    {
+        public uint itemid;
+        public uint count;
+        public STC_ShopBuy()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref itemid);
+            ar.DoSomething(ref count);
+        }
+    }
+}

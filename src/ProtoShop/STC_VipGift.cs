@@ -1,0 +1,20 @@
+using ProtocolBuffer;
+
+namespace ProtoShop
+{
+    /// <summary>
+    /// A VIP gift pack claimed.
+    /// </summary>
+    public class STC_VipGift : IExtensible
+    {
+        public byte vip;
+        public STC_VipGift()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref vip);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoStudy
+{
+    /// <summary>
+    /// A study finished: type 0 or 2 done, otherwise by video.
+    /// </summary>
+    public class STC_FilishStudy : IExtensible
+    {
+        public byte num;
+        public byte type;
+        public STC_FilishStudy()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref num);
+            ar.DoSomething(ref type);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoTask
+{
+    /// <summary>
+    /// Finishes a task; type 2 finishes at once.
+    /// </summary>
+    public class CTS_FilishTask : IExtensible
+    {
+        public byte num;
+        public byte type;
+        public CTS_FilishTask()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref num);
+            ar.DoSomething(ref type);
+        }
+    }
+}

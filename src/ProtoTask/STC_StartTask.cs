@@ -1,0 +1,24 @@
+using ProtocolBuffer;
+
+namespace ProtoTask
+{
+    /// <summary>
+    /// A task started; type 1 counts the start by num.
+    /// </summary>
+    public class STC_StartTask : IExtensible
+    {
+        public byte num;
+        public byte type;
+        public int timestamp;
+        public STC_StartTask()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref num);
+            ar.DoSomething(ref type);
+            ar.DoSomething(ref timestamp);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using ProtocolBuffer;
+
+namespace ProtoWork
+{
+    /// <summary>
+    /// A work started.
+    /// </summary>
+    public class STC_StartWork : IExtensible
+    {
+        public byte num;
+        public int timeStamp;
+        public STC_StartWork()
+        {
+
+        }
+        public void Serialize(IArchive ar)
+        {
+            ar.DoSomething(ref num);
+            ar.DoSomething(ref timeStamp);
+        }
+    }
+}

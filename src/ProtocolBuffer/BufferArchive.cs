@@ -1,0 +1,70 @@
+using System;
+using System.Text;
+
+namespace ProtocolBuffer
+{
+    /// <summary>
+    /// Little-endian archive over a byte buffer; strings are an Int16 byte count and UTF-8 bytes.
+    /// </summary>
+    public class BufferArchive : IArchive
+    {
+        private byte[] m_Buffer;
+        private bool m_bIsReading;
+        public int m_Offset;
+
+        public BufferArchive(byte[] buffer, int offset, bool bIsReading)
+        {
+            m_Buffer = buffer;
+            m_Offset = offset;
+            m_bIsReading = bIsReading;
+        }
+
+        //写入时拷贝到缓冲区, 读取时从缓冲区取出同样长度
+        private byte[] Exchange(byte[] bytes)
+        {
+            if (m_bIsReading)
+            {
+                bytes = new byte[bytes.Length];
+                Array.Copy(m_Buffer, m_Offset, bytes, 0, bytes.Length);
+            }
+            else
+            {
+                bytes.CopyTo(m_Buffer, m_Offset);
+            }
+            m_Offset += bytes.Length;
+            return bytes;
+        }
+
+        public void DoSomething(ref bool value) { value = Exchange(BitConverter.GetBytes(value))[0] != 0; }
+        public void DoSomething(ref byte value) { value = Exchange(new byte[] { value })[0]; }
+        public void DoSomething(ref sbyte value) { value = (sbyte)Exchange(new byte[] { (byte)value })[0]; }
+        public void DoSomething(ref short value) { value = BitConverter.ToInt16(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref ushort value) { value = BitConverter.ToUInt16(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref int value) { value = BitConverter.ToInt32(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref uint value) { value = BitConverter.ToUInt32(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref long value) { value = BitConverter.ToInt64(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref ulong value) { value = BitConverter.ToUInt64(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref float value) { value = BitConverter.ToSingle(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void DoSomething(ref double value) { value = BitConverter.ToDouble(Exchange(BitConverter.GetBytes(value)), 0); }
+
+        public void DoSomething(ref string value)
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(value ?? string.Empty);
+            short len = (short)bytes.Length;
+            DoSomething(ref len);
+            value = Encoding.UTF8.GetString(Exchange(m_bIsReading ? new byte[len] : bytes));
+        }
+
+        public void DoSomething(ref byte[] value)
+        {
+            int len = value == null ? 0 : value.Length;
+            DoSomething(ref len);
+            value = Exchange(m_bIsReading ? new byte[len] : value ?? new byte[0]);
+        }
+
+        public void DoSomething(IExtensible value)
+        {
+            value.Serialize(this);
+        }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine: the script attributes (inspector ones only mark; RequireComponent acts).
+using System;
+
+namespace UnityEngine
+{
+    // A private field marked so is set by prefab descriptions and copied by Instantiate.
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class SerializeField : Attribute
+    {
+    }
+
+    [AttributeUsage(AttributeTargets.Field)]
+    public sealed class HideInInspector : Attribute
+    {
+    }
+
+    // AddComponent adds the named components first when they are missing.
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public Type m_Type1;
+        public Type m_Type2;
+
+        public RequireComponent(Type requiredComponent)
+        {
+            m_Type0 = requiredComponent;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) : this(requiredComponent)
+        {
+            m_Type1 = requiredComponent2;
+        }
+
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) : this(requiredComponent, requiredComponent2)
+        {
+            m_Type2 = requiredComponent3;
+        }
+    }
+}

@@ -1,0 +1,264 @@
+// Stand-in for the Unity engine: Transform and RectTransform (hierarchy, sibling order, plain positions).
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    // World values are kept simple: world position = parent world position + local position.
+    public class Transform : Component, IEnumerable
+    {
+        internal Transform m_Parent;
+        internal List<Transform> m_Children = new List<Transform>();
+
+        public Vector3 localPosition { get; set; }
+        public Vector3 localScale { get; set; } = Vector3.one;
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+
+        public Vector3 position
+        {
+            get { return m_Parent is null ? localPosition : m_Parent.position + localPosition; }
+            set { localPosition = m_Parent is null ? value : value - m_Parent.position; }
+        }
+
+        public Quaternion rotation
+        {
+            get { return m_Parent is null ? localRotation : m_Parent.rotation * localRotation; }
+            set { localRotation = m_Parent is null ? value : Quaternion.Euler(value.eulerAngles - m_Parent.rotation.eulerAngles); }
+        }
+
+        public Vector3 eulerAngles
+        {
+            get { return rotation.eulerAngles; }
+            set { rotation = Quaternion.Euler(value); }
+        }
+
+        public Vector3 localEulerAngles
+        {
+            get { return localRotation.eulerAngles; }
+            set { localRotation = Quaternion.Euler(value); }
+        }
+
+        public Transform parent
+        {
+            get { return m_Parent; }
+            set { SetParent(value, true); }
+        }
+
+        public Transform root
+        {
+            get { return m_Parent is null ? this : m_Parent.root; }
+        }
+
+        public int childCount
+        {
+            get { return m_Children.Count; }
+        }
+
+        public void SetParent(Transform p)
+        {
+            SetParent(p, true);
+        }
+
+        // Parenting under an inactive parent makes the object inactive in the hierarchy.
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (!(p is null) && (p.m_Destroyed || p == this || p.IsChildOf(this)))
+            {
+                Debug.LogError("SetParent: cannot parent " + name + " under " + p.name + ".");
+                return;
+            }
+            Vector3 world = position;
+            Quaternion worldRotation = rotation;
+            Attach(p);
+            if (worldPositionStays)
+            {
+                position = world;
+                rotation = worldRotation;
+            }
+            GameObject.Refresh(gameObject);
+        }
+
+        // Moves this transform to the end of p's children (or to the root), without lifecycle calls.
+        internal void Attach(Transform p)
+        {
+            m_Parent?.m_Children.Remove(this);
+            m_Parent = p;
+            p?.m_Children.Add(this);
+        }
+
+        // Swaps this transform for another (a RectTransform) in place.
+        internal void ReplaceWith(Transform other)
+        {
+            other.m_GameObject = m_GameObject;
+            other.CopyFrom(this);
+            other.m_Parent = m_Parent;
+            if (!(m_Parent is null))
+            {
+                m_Parent.m_Children[m_Parent.m_Children.IndexOf(this)] = other;
+            }
+            other.m_Children = m_Children;
+            foreach (Transform child in m_Children)
+            {
+                child.m_Parent = other;
+            }
+            m_Children = new List<Transform>();
+            m_GameObject.m_Components[m_GameObject.m_Components.IndexOf(this)] = other;
+            m_GameObject.m_Transform = other;
+            m_Destroyed = true;
+        }
+
+        internal virtual void CopyFrom(Transform other)
+        {
+            localPosition = other.localPosition;
+            localRotation = other.localRotation;
+            localScale = other.localScale;
+        }
+
+        public Transform GetChild(int index)
+        {
+            return m_Children[index];
+        }
+
+        // A child by name, or a descendant by path "a/b/c"; inactive children are found too.
+        public Transform Find(string n)
+        {
+            Transform current = this;
+            foreach (string part in n.Split('/'))
+            {
+                current = current.m_Children.FirstOrDefault(c => c.name == part);
+                if (current is null)
+                {
+                    return null;
+                }
+            }
+            return current;
+        }
+
+        public Transform FindChild(string n)
+        {
+            return Find(n);
+        }
+
+        List<Transform> Siblings()
+        {
+            if (!(m_Parent is null))
+            {
+                return m_Parent.m_Children;
+            }
+            return PlayerLoop.s_Live.Where(go => go.m_Transform.m_Parent is null).Select(go => go.m_Transform).ToList();
+        }
+
+        public int GetSiblingIndex()
+        {
+            return Siblings().IndexOf(this);
+        }
+
+        // An index past the end places the transform last.
+        public void SetSiblingIndex(int index)
+        {
+            if (m_Parent is null)
+            {
+                return;
+            }
+            List<Transform> list = m_Parent.m_Children;
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+
+        public void SetAsFirstSibling()
+        {
+            SetSiblingIndex(0);
+        }
+
+        public void SetAsLastSibling()
+        {
+            SetSiblingIndex(int.MaxValue);
+        }
+
+        public void DetachChildren()
+        {
+            foreach (Transform child in m_Children.ToArray())
+            {
+                child.SetParent(null, true);
+            }
+        }
+
+        public bool IsChildOf(Transform p)
+        {
+            for (Transform t = this; !(t is null); t = t.m_Parent)
+            {
+                if (ReferenceEquals(t, p))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return m_Children.ToArray().GetEnumerator();
+        }
+    }
+
+    // Plain layout values; anchoredPosition is the local position's x and y.
+    public sealed class RectTransform : Transform
+    {
+        public enum Axis
+        {
+            Horizontal,
+            Vertical
+        }
+
+        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
+        public Vector2 pivot = new Vector2(0.5f, 0.5f);
+        public Vector2 sizeDelta = new Vector2(100f, 100f);
+        public Vector2 offsetMin;
+        public Vector2 offsetMax;
+
+        public Vector2 anchoredPosition
+        {
+            get { return new Vector2(localPosition.x, localPosition.y); }
+            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
+        }
+
+        public Vector3 anchoredPosition3D
+        {
+            get { return localPosition; }
+            set { localPosition = value; }
+        }
+
+        public Rect rect
+        {
+            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
+        }
+
+        public void SetSizeWithCurrentAnchors(Axis axis, float size)
+        {
+            if (axis == Axis.Horizontal)
+            {
+                sizeDelta = new Vector2(size, sizeDelta.y);
+            }
+            else
+            {
+                sizeDelta = new Vector2(sizeDelta.x, size);
+            }
+        }
+
+        internal override void CopyFrom(Transform other)
+        {
+            base.CopyFrom(other);
+            if (other is RectTransform r)
+            {
+                anchorMin = r.anchorMin;
+                anchorMax = r.anchorMax;
+                pivot = r.pivot;
+                sizeDelta = r.sizeDelta;
+                offsetMin = r.offsetMin;
+                offsetMax = r.offsetMax;
+            }
+        }
+    }
+}
