@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using proto.catalog;
-using proto.request;
-using proto.response;
 using ProtocolBuffer;
 using TinyTeam.UI;
 
@@ -14,76 +11,76 @@ public class Handler
     /// </summary>
     public static void RegisterCmdMain()
     {
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.LoginResponse, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.LOGIN_RESPONSE);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_PlayerInfo, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.PLAYER_INFO);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_GirlInfo, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.GIRL_INFO);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_GirlData, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.GIRL_DATA);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_PlayerSetName, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.SET_NAME);     
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_BackGirlInfo, (int)MessageType.LOGIN_MODULE, (int)LoginSTC.BACK_GIRL);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.LoginResponse, (int)Network_Cmd.Login, (int)Network_Login.STC_Login_Response);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_PlayerInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_PlayerInfo);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_GirlInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_GirlInfo);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_GirlData, (int)Network_Cmd.Login, (int)Network_Login.STC_GirlData);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_PlayerSetName, (int)Network_Cmd.Login, (int)Network_Login.STC_PlayerSetName);     
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.LoginHandler.STC_BackGirlInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_BackGirlInfo);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_ChangeDay, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.CHANGE_DAY);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_ServerTime, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.SERVER_TIME);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGold, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_GOLD);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGem, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_GEM);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateFeel, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_FEEL);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateAttrValue, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_ATTRVALUE);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateBag, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_BAG);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_ChangeDay, (int)Network_Cmd.Main, (int)Network_Main.STC_ChangeDay);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_ServerTime, (int)Network_Cmd.Main, (int)Network_Main.STC_ServerTime);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGold, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateGold);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGem, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateGem);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateFeel, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateFeel);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateAttrValue, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateAttrValue);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateBag, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateBag);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SaveNewbie, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.SAVE_NEWBIE);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SetHead, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.SET_HEAD);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SaveNewbie, (int)Network_Cmd.Main, (int)Network_Main.STC_SaveNewbie);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SetHead, (int)Network_Cmd.Main, (int)Network_Main.STC_SetHead);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_DownLoadPath, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.DOWNLOAD_PAHT);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_DownLoadPath, (int)Network_Cmd.Main, (int)Network_Main.STC_DownLoadPath);
         
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_GiftCount, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.GIFT_COUNT);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_GiftCount, (int)Network_Cmd.Main, (int)Network_Main.STC_GiftCount);
         
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SendBullet, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.SEND_BULLET);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_BulletScreen, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.BULLET_SCREEN);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_SendBullet, (int)Network_Cmd.Main, (int)Network_Main.STC_SendBullet);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_BulletScreen, (int)Network_Cmd.Main, (int)Network_Main.STC_BulletScreen);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateMoney, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_MONEY);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGift, (int)MessageType.MAIN_MODULE, (int)MainModuleSTC.UPDATE_GIT);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateMoney, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateMoney);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MainHandler.STC_UpdateGift, (int)Network_Cmd.Main, (int)Network_Main.STC_UpdateGift);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WeiHandler.STC_WeiLiao, (int)MessageType.WEILIAO_MODULE, (int)WeiLiaoSTC.GET_WEIDATA);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WeiHandler.STC_RightNow, (int)MessageType.WEILIAO_MODULE, (int)WeiLiaoSTC.STC_RIGHTNOW);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WeiHandler.STC_WeiLiao, (int)Network_Cmd.Wei, (int)Network_Wei.STC_WeiLiao);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WeiHandler.STC_RightNow, (int)Network_Cmd.Wei, (int)Network_Wei.STC_RightNow);
         
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_Friend, (int)MessageType.FRIEND_MODULE, (int)FriendSTC.GET_FRIEND);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_FriendGood, (int)MessageType.FRIEND_MODULE, (int)FriendSTC.STC_FRIENDGOOD);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_FrRightNow, (int)MessageType.FRIEND_MODULE, (int)FriendSTC.STC_FRIEND_RIGHTNOW);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_Friend, (int)Network_Cmd.Friend, (int)Network_Friend.STC_Friend);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_FriendGood, (int)Network_Cmd.Friend, (int)Network_Friend.STC_FriendGood);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.FriendHanlder.STC_FrRightNow, (int)Network_Cmd.Friend, (int)Network_Friend.STC_FrRightNow);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_InviteGirl, (int)MessageType.DATE_MODULE, (int)DateSTC.STC_INVITE_GIRL);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_GoStreet, (int)MessageType.DATE_MODULE, (int)DateSTC.STC_GO_STREET);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_Collect, (int)MessageType.DATE_MODULE, (int)DateSTC.STC_COLLECT);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_Calendar, (int)MessageType.DATE_MODULE, (int)DateSTC.STC_CALENDAR);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_InviteGirl, (int)Network_Cmd.Date, (int)Network_Date.STC_InviteGirl);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_GoStreet, (int)Network_Cmd.Date, (int)Network_Date.STC_GoStreet);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_Collect, (int)Network_Cmd.Date, (int)Network_Date.STC_Collect);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.DateHandler.STC_Calendar, (int)Network_Cmd.Date, (int)Network_Date.STC_Calendar);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_OpenWork, (int)MessageType.WORK_MODULE, (int)WorkSTC.STC_OPEN_WORK);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_StartWork, (int)MessageType.WORK_MODULE, (int)WorkSTC.STC_START_WORK);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_FilishWork, (int)MessageType.WORK_MODULE, (int)WorkSTC.STC_FILISH_WORK);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_PayWork, (int)MessageType.WORK_MODULE, (int)WorkSTC.STC_PAY_WORK);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_OpenWork, (int)Network_Cmd.Work, (int)Network_Work.STC_OpenWork);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_StartWork, (int)Network_Cmd.Work, (int)Network_Work.STC_StartWork);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_FilishWork, (int)Network_Cmd.Work, (int)Network_Work.STC_FilishWork);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.WorkHandler.STC_PayWork, (int)Network_Cmd.Work, (int)Network_Work.STC_PayWork);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_StartStudy, (int)MessageType.STUDY_MODULDE, (int)StudySTC.STC_STARTSTUDY);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_FilishStudy, (int)MessageType.STUDY_MODULDE, (int)StudySTC.STC_FILISHSTUDY);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_GetStudy, (int)MessageType.STUDY_MODULDE, (int)StudySTC.STC_GETSTUDY);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_StartStudy, (int)Network_Cmd.Study, (int)Network_Study.STC_StartStudy);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_FilishStudy, (int)Network_Cmd.Study, (int)Network_Study.STC_FilishStudy);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.StudyHanlder.STC_GetStudy, (int)Network_Cmd.Study, (int)Network_Study.STC_GetStudy);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_StartTask, (int)MessageType.TASK_MODULE, (int)TaskSTC.STC_STARTTASK);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_FilishTask, (int)MessageType.TASK_MODULE, (int)TaskSTC.STC_FILISHTASK);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_GetTask, (int)MessageType.TASK_MODULE, (int)TaskSTC.STC_GETTASK);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_StartTask, (int)Network_Cmd.Task, (int)Network_Task.STC_StartTask);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_FilishTask, (int)Network_Cmd.Task, (int)Network_Task.STC_FilishTask);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.TaskHandler.STC_GetTask, (int)Network_Cmd.Task, (int)Network_Task.STC_GetTask);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_Use, (int)MessageType.BAG_MODULE, (int)BagModuleSTC.STC_USE);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_Sell, (int)MessageType.BAG_MODULE, (int)BagModuleSTC.STC_SELL);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_PutOn, (int)MessageType.BAG_MODULE, (int)BagModuleSTC.STC_PUT);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_GetOff, (int)MessageType.BAG_MODULE, (int)BagModuleSTC.STC_GET);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_NotifyFudai, (int)MessageType.BAG_MODULE, (int)BagModuleSTC.NOTIFY_FUDAI);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_Use, (int)Network_Cmd.Bag, (int)Network_Bag.STC_Use);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_Sell, (int)Network_Cmd.Bag, (int)Network_Bag.STC_Sell);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_PutOn, (int)Network_Cmd.Bag, (int)Network_Bag.STC_PutOn);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_GetOff, (int)Network_Cmd.Bag, (int)Network_Bag.STC_GetOff);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.BagHandler.STC_NotifyFudai, (int)Network_Cmd.Bag, (int)Network_Bag.STC_NotifyFudai);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_ShopBuy, (int)MessageType.SHOP_MODULE, (int)ShopModuleSTC.STC_BUY);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_VipGift, (int)MessageType.SHOP_MODULE, (int)ShopModuleSTC.STC_VIPGIFT);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_BuyState, (int)MessageType.SHOP_MODULE, (int)ShopModuleSTC.STC_BUY_STATE);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_BuyGril, (int)MessageType.SHOP_MODULE, (int)ShopModuleSTC.STC_BUY_GIRL);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_ShopBuy, (int)Network_Cmd.Shop, (int)Network_Shop.STC_ShopBuy);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_VipGift, (int)Network_Cmd.Shop, (int)Network_Shop.STC_VipGift);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_BuyState, (int)Network_Cmd.Shop, (int)Network_Shop.STC_BuyState);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.ShopHandler.STC_BuyGril, (int)Network_Cmd.Shop, (int)Network_Shop.STC_BuyGirl);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.SignInHandler.STC_SignIn, (int)MessageType.SIGN_MODULE, (int)SignSTC.STC_SIGN);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.SignInHandler.STC_SignIn, (int)Network_Cmd.Signin, (int)Network_Signin.STC_SignIn);
 
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_GetMail, (int)MessageType.MAIL_MODULE, (int)MailSTC.STC_GETMAIL);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_MailRead, (int)MessageType.MAIL_MODULE, (int)MailSTC.STC_READED);      
-		ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_GetMailItem,(int)MessageType.MAIL_MODULE, (int)MailSTC.STC_GETMAILITEM);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_NewMail,(int)MessageType.MAIL_MODULE, (int)MailSTC.STC_NEWMAIL); 
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_GetMail, (int)Network_Cmd.Mail, (int)Network_Mail.STC_GetMail);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_MailRead, (int)Network_Cmd.Mail, (int)Network_Mail.STC_MailRead);      
+		ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_GetMailItem,(int)Network_Cmd.Mail, (int)Network_Mail.STC_GetMailItem);
+        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(ExecuteFunc.MailHanlder.STC_NewMail,(int)Network_Cmd.Mail, (int)Network_Mail.STC_NewMail); 
     }
 }
 
