@@ -1,0 +1,95 @@
+using System.Linq;
+using GameServer;
+using LitJson;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class HttpTests
+{
+    static bool Waiting()
+    {
+        return NetLinkerWaitMgr.instance.gameObject.activeSelf;
+    }
+
+    [Fact]
+    public void SignedGetPostAndErrorCloseTheWaitUI()
+    {
+        PlayerLoop.Reset();
+        using (WebServer web = new WebServer())
+        {
+            web.Start();
+            web.answers["user/mails"] = "{\"code\":0,\"data\":[]}";
+            web.answers["ali/login/sign"] = "{\"data\":{\"accountId\":\"77\"}}";
+            GameMain.m_uid = "1001";
+            GameMain.m_encrypt = "e5";
+            string body = null, error = null;
+            HttpManager.GetInstance().Http_Get_Bytes(web.url + "user/mails", true, s => body = s, s => error = s);
+            Assert.True(Waiting());
+            Assert.True(PlayerLoop.RunUntil(() => body != null));
+            Assert.Equal(web.answers["user/mails"], body);
+            Assert.False(Waiting());
+            WebServer.Request req = web.requests.Single();
+            Assert.Equal(("user/mails", "1001", "e5", Util.CreatGameSign()), (req.path, req.query["uid"], req.query["encrypt"], req.query["sign"]));
+
+            WWWForm form = new WWWForm();
+            form.AddField("sid", "s 1");
+            JsonData jd = null;
+            NetLinkerManager.Http_Post_JsonData(web.url + "ali/login/sign", form, false, j => jd = j);
+            Assert.True(PlayerLoop.RunUntil(() => jd != null));
+            Assert.Equal("77", jd["data"]["accountId"].ToString());
+            Assert.Equal("s 1", web.requests[1].form["sid"]);
+            Assert.Null(web.requests[1].query["uid"]);
+            Assert.False(Waiting());
+
+            HttpManager.GetInstance().Http_Get_Bytes("http://127.0.0.1:" + WebServer.FreePort() + "/street", false, s => body = s, s => error = s);
+            Assert.True(PlayerLoop.RunUntil(() => error != null));
+            Assert.Equal(web.answers["user/mails"], body);
+            Assert.False(Waiting());
+        }
+    }
+
+    static NoticeCanvas OpenNotice()
+    {
+        GameObject go = new GameObject("NoticeCanvas");
+        NoticeCanvas notice = go.AddComponent<NoticeCanvas>();
+        notice.mesText = go.AddComponent<Text>();
+        notice.mesText.text = "old";
+        PlayerLoop.RunFrame();
+        return notice;
+    }
+
+    static bool Logged(string s)
+    {
+        lock (Debug.logs)
+        {
+            return Debug.logs.Any(l => l.Contains(s));
+        }
+    }
+
+    [Fact]
+    public void NoticeCanvasShowsTheAnnouncement()
+    {
+        PlayerLoop.Reset();
+        using (WebServer web = new WebServer())
+        {
+            web.Start();
+            CurrentBundleVersion.webGameServerIp = web.url;
+            NoticeCanvas notice = OpenNotice();
+            Assert.True(PlayerLoop.RunUntil(() => notice.mesText.text != "old"));
+            Assert.Equal("欢迎来到游戏, 祝您游戏愉快!", notice.mesText.text);
+            Assert.Equal("announcement/android", web.requests.Single().path);
+
+            web.answers["announcement/android"] = "{\"code\":3,\"data\":\"bad\"}";
+            notice = OpenNotice();
+            Assert.True(PlayerLoop.RunUntil(() => Logged("获取公告出错")));
+            Assert.Equal("old", notice.mesText.text);
+
+            web.answers["announcement/android"] = "{\"code\":0,\"data\":\"late\"}";
+            notice = OpenNotice();
+            Object.DestroyImmediate(notice.gameObject);
+            Assert.True(PlayerLoop.RunUntil(() => Logged("late")));
+            Assert.Equal("old", notice.mesText.text);
+        }
+    }
+}
