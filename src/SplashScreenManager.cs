@@ -1,8 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using DG.Tweening.Plugins;
-using DG.Tweening.Plugins.Options;
 
 public class SplashScreenManager : MonoBehaviour {
 
