@@ -1,3 +1,4 @@
+using UnityEngine;
 using ProtoLogin;
 
 /// <summary>
@@ -6,6 +7,12 @@ using ProtoLogin;
 public class ManagerScript : MonoSingletion<ManagerScript>
 {
     public ClientNetwork m_ClientNetwork = new ClientNetwork();
+
+    //随包数据(JsonConfigData/, Help/)的目录
+    public string AssetsPath
+    {
+        get { return Application.streamingAssetsPath + "/"; }
+    }
 
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()
