@@ -6,6 +6,7 @@ using ProtoLogin;
 public class ManagerScript : MonoSingletion<ManagerScript>
 {
     public ClientNetwork m_ClientNetwork = new ClientNetwork();
+    public MovieChat m_MovieChat;
 
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()

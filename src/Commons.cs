@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// 公共数据与方法, 第一次使用时创建
+/// </summary>
+public class Commons : MonoSingletion<Commons>
+{
+    //待显示的解锁: byWitch 1回忆 2约会 3写真 4照片 6资料, ushid 解锁的id
+    public class UnLockDetal
+    {
+        public byte byWitch;
+        public ushort ushid;
+    }
+
+    public static byte by_S_VIPLv;
+    public List<int> VipTime = new List<int>();//各vip等级每天可约会次数
+    public byte byGirlOrder;
+    public List<UnLockDetal> List_UnLock = new List<UnLockDetal>();
+    public bool bYHNew;
+    public bool bXZNew;
+    public bool bZPNew;
+    public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
+
+    public void AutoPlayZC(ushort id)
+    {
+        ushAutoZC = id;
+    }
+}

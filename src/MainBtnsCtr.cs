@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// 主界面按钮
+/// </summary>
+public class MainBtnsCtr : MonoBehaviour
+{
+    public static MainBtnsCtr Instance;
+    public MainBtn MemoryBtnScript;
+    public MainBtn DataBtnScript;
+    public bool bIsSpEvent;//正在特殊事件中
+
+    void Awake()
+    {
+        Instance = this;
+    }
+}

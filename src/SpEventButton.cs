@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// 主界面的特殊事件按钮
+/// </summary>
+public class SpEventButton : MonoBehaviour
+{
+    public static SpEventButton Instance;
+    public bool isSend;//已请求事件
+    public GameObject ShowObj;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+}
