@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,15 +6,34 @@ using UnityEngine;
 /// </summary>
 public class Commons : MonoSingletion<Commons>
 {
+    //待显示的解锁: byWitch 1回忆 2约会 3写真 4照片 6资料, ushid 解锁的id
+    public class UnLockDetal
+    {
+        public byte byWitch;
+        public ushort ushid;
+    }
+
+    public static byte by_S_VIPLv;
+    public List<int> VipTime = new List<int>();//各vip等级每天可约会次数
     public byte byChangePanel;//帮助界面返回后: 0-横版 1-竖版
     public byte byGirlOrder;
     public byte byGuideStep;
     public GuideCanvas GuideCanvasScript;
+    public List<UnLockDetal> List_UnLock = new List<UnLockDetal>();
+    public bool bYHNew;
+    public bool bXZNew;
+    public bool bZPNew;
+    public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
 
     //创建新手引导
     public void CreateGuide()
     {
         GameObject obj = Instantiate(Resources.Load("Guide/GuideCanvas")) as GameObject;
         GuideCanvasScript = obj.GetComponent<GuideCanvas>();
+    }
+
+    public void AutoPlayZC(ushort id)
+    {
+        ushAutoZC = id;
     }
 }

@@ -6,6 +6,9 @@ using UnityEngine;
 public class MainBtnsCtr : MonoBehaviour
 {
     public static MainBtnsCtr Instance;
+    public MainBtn MemoryBtnScript;
+    public MainBtn DataBtnScript;
+    public bool bIsSpEvent;//正在特殊事件中
 
     void Awake()
     {

@@ -7,6 +7,7 @@ using ProtoLogin;
 public class ManagerScript : MonoSingletion<ManagerScript>
 {
     public ClientNetwork m_ClientNetwork = new ClientNetwork();
+    public MovieChat m_MovieChat;
 
     //随包数据(JsonConfigData/, Help/)的目录
     public string AssetsPath
