@@ -7,4 +7,5 @@ public class GameMain : MonoBehaviour
 {
     public static string m_uid;
     public static string m_encrypt;
+    public static ProtoLogin.RoleData m_RoleData;
 }

@@ -1,4 +1,5 @@
 using ProtoLogin;
+using UnityEngine;
 
 /// <summary>
 /// 常驻管理器: socket连接与心跳
@@ -6,6 +7,12 @@ using ProtoLogin;
 public class ManagerScript : MonoSingletion<ManagerScript>
 {
     public ClientNetwork m_ClientNetwork = new ClientNetwork();
+
+    //随包数据(JsonConfigData/, Help/)的目录
+    public string AssetsPath
+    {
+        get { return Application.streamingAssetsPath + "/"; }
+    }
 
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()

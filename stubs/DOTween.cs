@@ -5,5 +5,9 @@ namespace DG.Tweening
 {
     public class DOTweenAnimation : MonoBehaviour
     {
+        // No tween runs in the stand-in, so there is nothing to stop.
+        public void DOKill()
+        {
+        }
     }
 }

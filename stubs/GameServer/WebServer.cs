@@ -26,6 +26,8 @@ namespace GameServer
         public readonly Dictionary<string, string> answers = new Dictionary<string, string>
         {
             { "announcement/android", "{\"code\":0,\"data\":\"欢迎来到游戏, 祝您游戏愉快!\"}" },
+            { "street", "{\"code\":0,\"data\":{\"clothes\":[{\"id\":1001,\"clothes_id\":2001}],\"npc\":[{\"girlid\":1}]}}" },
+            { "mobile/trigger_events", "{\"code\":0,\"data\":{\"messages\":[{\"npc_id\":1,\"state\":1}],\"missed_call\":0,\"events\":[{\"npc_id\":1}]}}" },
         };
 
         public readonly List<Request> requests = new List<Request>();
