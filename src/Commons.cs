@@ -36,4 +36,13 @@ public class Commons : MonoSingletion<Commons>
     {
         ushAutoZC = id;
     }
+
+    public static List<int> ListLvM = new List<int>();//VIP各级所需的充值
+
+    //VIP等级表
+    public void SetLvM()
+    {
+        ListLvM.Clear();
+        ListLvM.AddRange(new int[] { 0, 100, 500, 1000, 2000, 5000, 10000, 20000 });
+    }
 }
