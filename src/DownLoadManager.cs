@@ -10,7 +10,6 @@ using System;
 using System.Collections.Generic;
 using TinyTeam.UI;
 using Utility;
-using Hotfix;
 
 /// <summary>
 /// Singleton that tracks one pending download per resource name, keyed in m_DownLoadDataVoDir; an

@@ -1,4 +1,5 @@
 using ProtoLogin;
+using UnityEngine;
 
 /// <summary>
 /// 常驻管理器: socket连接与心跳
@@ -6,6 +7,9 @@ using ProtoLogin;
 public class ManagerScript : MonoSingletion<ManagerScript>
 {
     public ClientNetwork m_ClientNetwork = new ClientNetwork();
+    //热更新资源包的地区目录
+    public string area;
+    public WWW www_donw;
 
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()

@@ -1,5 +1,6 @@
 // Stand-in for the game's web server: an HttpListener on 127.0.0.1 that answers each path from
-// answers (path without the leading "/" → JSON text) and records each request.
+// answers (path without the leading "/" → JSON text) or, failing that, from the files under root
+// (a Range "bytes=N-" gets 206 and the rest), and records each request.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -26,11 +27,16 @@ namespace GameServer
         public readonly Dictionary<string, string> answers = new Dictionary<string, string>
         {
             { "announcement/android", "{\"code\":0,\"data\":\"欢迎来到游戏, 祝您游戏愉快!\"}" },
+            // the hot update's version-pack POST (its own server, at the root)
+            { "", "{\"url\":\"myasset/pack.o\",\"name\":\"pack\"}" },
         };
 
         public readonly List<Request> requests = new List<Request>();
 
         public string url { get; private set; }
+
+        // Folder of files served by path (chinamovie/…, myasset/…, ch_normal/assets/…); set by a test.
+        public string root;
 
         public WebServer()
         {
@@ -77,7 +83,7 @@ namespace GameServer
                 {
                     return;
                 }
-                Answer(ctx);
+                _ = Task.Run(() => Answer(ctx));
             }
         }
 
@@ -94,11 +100,39 @@ namespace GameServer
                 requests.Add(req);
                 answers.TryGetValue(req.path, out text);
             }
+            string file = root == null ? null : Path.Combine(root, req.path);
+            if (text == null && file != null && File.Exists(file))
+            {
+                ServeFile(ctx, File.ReadAllBytes(file));
+                return;
+            }
             ctx.Response.StatusCode = text == null ? 404 : 200;
             byte[] bytes = Encoding.UTF8.GetBytes(text ?? "");
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
+        }
+
+        static void ServeFile(HttpListenerContext ctx, byte[] bytes)
+        {
+            int from = 0;
+            string range = ctx.Request.Headers["Range"];
+            if (range != null)
+            {
+                from = int.Parse(range.Substring("bytes=".Length).TrimEnd('-'));
+                ctx.Response.StatusCode = 206;
+                ctx.Response.AddHeader("Content-Range", "bytes " + from + "-" + (bytes.Length - 1) + "/" + bytes.Length);
+            }
+            ctx.Response.ContentLength64 = bytes.Length - from;
+            try
+            {
+                ctx.Response.OutputStream.Write(bytes, from, bytes.Length - from);
+                ctx.Response.Close();
+            }
+            catch (Exception)
+            {
+                // the client may close once it has read the length
+            }
         }
     }
 }
