@@ -6,15 +6,23 @@ using UnityEngine;
 public class MainAudioSources : MonoSingletion<MainAudioSources>
 {
     private AudioSource m_EffectSource;
+    private AudioSource m_EffectSource2;
 
     protected override void OnAwake()
     {
         m_EffectSource = gameObject.AddComponent<AudioSource>();
+        m_EffectSource2 = gameObject.AddComponent<AudioSource>();
     }
 
     //按钮音效
     public void PlayEffectSound(eButtons button)
     {
         m_EffectSource.PlayOneShot(Resources.Load<AudioClip>("Sound/" + button));
+    }
+
+    //另一路音效, 不打断按钮音效
+    public void PlayEffectSound2(eButtons button)
+    {
+        m_EffectSource2.PlayOneShot(Resources.Load<AudioClip>("Sound/" + button));
     }
 }

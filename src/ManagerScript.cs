@@ -15,6 +15,10 @@ public class ManagerScript : MonoSingletion<ManagerScript>
         get { return Application.streamingAssetsPath + "/"; }
     }
 
+    //热更新资源包的地区目录
+    public string area;
+    public WWW www_donw;
+
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()
     {

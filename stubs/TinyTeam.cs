@@ -1,4 +1,6 @@
-// Stand-in for the TinyTeam UI framework (TinyTeam.UI): one page object per type, its view made from Resources at uiPath.
+// Stand-in for the TinyTeam UI framework (TinyTeam.UI): pages made once per type, their view loaded
+// from Resources at uiPath; Awake once when the view is made, Refresh on every show.
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,42 +8,65 @@ namespace TinyTeam.UI
 {
     public enum UIType
     {
-        Normal
+        Normal,
     }
 
     public enum UIMode
     {
-        DoNothing
+        DoNothing,
     }
 
     public enum UICollider
     {
-        None
+        None,
     }
 
-    public class TTUIPage
+    public abstract class TTUIPage
     {
-        static readonly Dictionary<System.Type, TTUIPage> s_Pages = new Dictionary<System.Type, TTUIPage>();
+        static readonly Dictionary<Type, TTUIPage> s_Pages = new Dictionary<Type, TTUIPage>();
 
-        public string uiPath;
+        public string uiPath = string.Empty;
         public GameObject gameObject;
         public object data;
 
-        public TTUIPage(UIType type, UIMode mode, UICollider collider)
+        protected TTUIPage(UIType type, UIMode mode, UICollider collider)
         {
         }
 
-        // The view is made on the first show (and again once destroyed), then shown with the data.
-        public static void ShowPage<T>(object pageData = null) where T : TTUIPage, new()
+        public virtual void Awake(GameObject go)
         {
-            TTUIPage page = GetPage<T>() ?? new T();
-            s_Pages[typeof(T)] = page;
+        }
+
+        public virtual void Refresh()
+        {
+        }
+
+        public virtual void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+
+        public static void ShowPage<T>() where T : TTUIPage, new()
+        {
+            ShowPage<T>(null);
+        }
+
+        public static void ShowPage<T>(object pageData) where T : TTUIPage, new()
+        {
+            T page = GetPage<T>();
+            if (page == null)
+            {
+                page = new T();
+                s_Pages[typeof(T)] = page;
+            }
             page.data = pageData;
             if (page.gameObject == null)
             {
-                page.gameObject = (GameObject)Object.Instantiate(Resources.Load(page.uiPath));
+                page.gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(page.uiPath));
+                page.Awake(page.gameObject);
             }
             page.gameObject.SetActive(true);
+            page.Refresh();
         }
 
         public static T GetPage<T>() where T : TTUIPage
@@ -51,9 +76,10 @@ namespace TinyTeam.UI
             return page as T;
         }
 
-        public virtual void Hide()
+        public static bool CheckIsShowing<T>() where T : TTUIPage
         {
-            gameObject.SetActive(false);
+            T page = GetPage<T>();
+            return page != null && page.gameObject != null && page.gameObject.activeSelf;
         }
     }
 }
