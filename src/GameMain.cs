@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -5,6 +6,15 @@ using UnityEngine;
 /// </summary>
 public class GameMain : MonoBehaviour
 {
+    public static GameMain Instance;
     public static string m_uid;
     public static string m_encrypt;
+    public static ProtoLogin.RoleData m_RoleData = new ProtoLogin.RoleData();
+    public static List<ProtoLogin.GirlInfo> m_GirlInfo = new List<ProtoLogin.GirlInfo>();
+    public static ProtoLogin.GirlBinaryData m_GirlBinaryData = new ProtoLogin.GirlBinaryData();
+
+    void Awake()
+    {
+        Instance = this;
+    }
 }

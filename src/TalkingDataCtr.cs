@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// TalkingData统计, 交给Android activity上报; 第一次使用时创建
+/// </summary>
+public class TalkingDataCtr : MonoSingletion<TalkingDataCtr>
+{
+    private AndroidJavaObject m_Activity;
+
+    protected override void OnAwake()
+    {
+        m_Activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+    }
+
+    //充值请求
+    public void RequestCharge(string orderid)
+    {
+        m_Activity.Call("RequestCharge", orderid);
+    }
+}
