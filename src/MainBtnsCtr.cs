@@ -9,6 +9,8 @@ public class MainBtnsCtr : MonoBehaviour
     public MainBtn MemoryBtnScript;
     public MainBtn DataBtnScript;
     public bool bIsSpEvent;//正在特殊事件中
+    public SignBtn SignBtnScript;
+    public MailBtn MailBtnScript;
 
     void Awake()
     {

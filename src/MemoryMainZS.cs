@@ -21,6 +21,12 @@ public class MemoryMainZS : MonoBehaviour
         LockObj.SetActive(false);
     }
 
+    //购买后解锁
+    public void StartUnLock()
+    {
+        LockObj.SetActive(false);
+    }
+
     //刷新解锁数
     public void SetUnlockAgain()
     {

@@ -1,30 +1,40 @@
+using UnityEngine;
+
 /// <summary>
-/// TalkingData统计上报
+/// TalkingData统计, 交给Android activity上报; 第一次使用时创建
 /// </summary>
 public class TalkingDataCtr : MonoSingletion<TalkingDataCtr>
 {
-    void OnEvent(string strEvent, ushort id)
+    private AndroidJavaObject m_Activity;
+
+    protected override void OnAwake()
     {
-        LogManager.Log("TalkingData " + strEvent + " " + id);
+        m_Activity = new AndroidJavaClass("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject>("currentActivity");
+    }
+
+    //充值请求
+    public void RequestCharge(string orderid)
+    {
+        m_Activity.Call("RequestCharge", orderid);
     }
 
     public void SetYHUnLock(ushort id)
     {
-        OnEvent("YHUnLock", id);
+        m_Activity.Call("SetYHUnLock", id);
     }
 
     public void SetXZUnlock(ushort id)
     {
-        OnEvent("XZUnlock", id);
+        m_Activity.Call("SetXZUnlock", id);
     }
 
     public void SetZPUnlock(ushort id)
     {
-        OnEvent("ZPUnlock", id);
+        m_Activity.Call("SetZPUnlock", id);
     }
 
     public void SetZCUnlock(ushort id)
     {
-        OnEvent("ZCUnlock", id);
+        m_Activity.Call("SetZCUnlock", id);
     }
 }
