@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// 公共数据与方法, 第一次使用时创建
@@ -13,7 +14,15 @@ public class Commons : MonoSingletion<Commons>
         public ushort ushid;
     }
 
+    //获得的物品
+    public class GetItem
+    {
+        public uint id;
+        public uint count;
+    }
+
     public static byte by_S_VIPLv;
+    public static byte ByNowGirlDay = 30;//当前开放的天数, 到这天游戏结束
     public List<int> VipTime = new List<int>();//各vip等级每天可约会次数
     public byte byChangePanel;//帮助界面返回后: 0-横版 1-竖版
     public byte byGirlOrder;
@@ -24,6 +33,8 @@ public class Commons : MonoSingletion<Commons>
     public bool bXZNew;
     public bool bZPNew;
     public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
+    public bool bGirlHeadChange;//当前妹纸的头像改变
+    public List<GetItem> List_GetItem = new List<GetItem>();
 
     //创建新手引导
     public void CreateGuide()
@@ -44,5 +55,43 @@ public class Commons : MonoSingletion<Commons>
     {
         ListLvM.Clear();
         ListLvM.AddRange(new int[] { 0, 100, 500, 1000, 2000, 5000, 10000, 20000 });
+    }
+
+    //读取Json配置
+    public void LoadTheJson()
+    {
+        StreetDataMgr.Instance.InitData();
+    }
+
+    //好感度飘字
+    public void CreateScore(ushort feel)
+    {
+        GameObject obj = Instantiate(Resources.Load("Main/Score")) as GameObject;
+        obj.GetComponent<Text>().text = feel.ToString();
+    }
+
+    //VIP升级
+    public void CreateVipUp()
+    {
+        Instantiate(Resources.Load("Vip/VipUpCanvas"));
+    }
+
+    //多个物品加入显示
+    public void ArrayShowList(uint[] ids, uint[] counts)
+    {
+        for (int i = 0; i < ids.Length; i++)
+        {
+            GetItem gi = new GetItem();
+            gi.id = ids[i];
+            gi.count = counts[i];
+            List_GetItem.Add(gi);
+        }
+        CreateGetItemEffect();
+    }
+
+    //创建获得物品特效
+    public void CreateGetItemEffect()
+    {
+        Instantiate(Resources.Load("Main/GetItemEffect"));
     }
 }

@@ -11,9 +11,11 @@ public class GameMain : MonoBehaviour
     public static string m_uid;
     public static string m_encrypt;
     public static RoleData m_RoleData;
-    public static List<GirlInfo> m_GirlInfo = new List<GirlInfo>();
+    public static List<ProtoLogin.GirlInfo> m_GirlInfo = new List<ProtoLogin.GirlInfo>();
     public static GirlBinaryData m_GirlBinaryData;
+    public static ushort Girl_Feeling;//当前妹纸的好感度
     public GameObject UIObj;
+    public bool GameOver;//到了最后一天
 
     void Awake()
     {
@@ -28,5 +30,17 @@ public class GameMain : MonoBehaviour
     public void HideUI()
     {
         UIObj.SetActive(false);
+    }
+
+    //预加载当天要用的约会界面
+    public void Prestrain()
+    {
+        Resources.LoadAsync("DateTime/DateTimeCanvas");
+    }
+
+    //更新当前妹纸的好感度
+    public static void UpDataCurGilrFeeling(int value)
+    {
+        m_GirlInfo[Commons.Instance.byGirlOrder].Girl_Feeling = (ushort)value;
     }
 }

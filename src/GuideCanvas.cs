@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// 新手引导界面
@@ -6,6 +7,7 @@ using UnityEngine;
 public class GuideCanvas : MonoBehaviour
 {
     public GameObject CalendarTipObj;
+    public Image BackMaskImg;//遮罩
 
     //进入下一步引导
     public void NextStep()

@@ -8,6 +8,9 @@ public class MainBtnsCtr : MonoBehaviour
     public static MainBtnsCtr Instance;
     public MainBtn MemoryBtnScript;
     public MainBtn DataBtnScript;
+    public BagButton BagBtnScript;
+    public UpGiftBtn UpGiftBtnScript;
+    public UPGiftPanel UPGiftPanelScript;
     public bool bIsSpEvent;//正在特殊事件中
 
     void Awake()

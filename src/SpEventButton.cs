@@ -13,4 +13,10 @@ public class SpEventButton : MonoBehaviour
     {
         Instance = this;
     }
+
+    //新的一天, 特殊事件又可以触发
+    public void CatchDay()
+    {
+        ShowObj.SetActive(true);
+    }
 }

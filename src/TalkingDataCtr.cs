@@ -27,4 +27,9 @@ public class TalkingDataCtr : MonoSingletion<TalkingDataCtr>
     {
         OnEvent("ZCUnlock", id);
     }
+
+    public void DayBegin(byte byGirlOrder, string strDay)
+    {
+        OnEvent("DayBegin" + strDay, byGirlOrder);
+    }
 }

@@ -1,6 +1,5 @@
 using System;
 using ProtocolBuffer;
-using PigeonCoopToolkit.CharacterController;
 
 namespace ExecuteFunc
 {

@@ -9,7 +9,7 @@ using Xunit;
 
 public class DateTests
 {
-    static byte[] Pack(IExtensible message)
+    internal static byte[] Pack(IExtensible message)
     {
         byte[] buffer = new byte[64];
         int offset = 0;
@@ -17,7 +17,7 @@ public class DateTests
         return buffer;
     }
 
-    static T Open<T>(string path) where T : Component
+    internal static T Open<T>(string path) where T : Component
     {
         return (Object.Instantiate(Resources.Load(path)) as GameObject).GetComponent<T>();
     }
@@ -32,7 +32,7 @@ public class DateTests
     {
         PlayerLoop.Reset();
         GameMain.m_RoleData = new RoleData { Collect_List = { new Collect_Data(), new Collect_Data() } };
-        GameMain.m_GirlInfo = new List<GirlInfo> { new GirlInfo(), new GirlInfo() };
+        GameMain.m_GirlInfo = new List<ProtoLogin.GirlInfo> { new(), new() };
         GameMain.m_GirlBinaryData = new GirlBinaryData { GirlId = 1001 };
         Open<GameMain>("Main/GameMainCamera").UIObj.SetActive(true);
         Open<MainBtnsCtr>("Main/MainBtns");

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 主界面上当前妹纸的信息
+/// </summary>
+public class GirlInfo : MonoBehaviour
+{
+    public Text FeelingText;
+
+    public void UpDataUI()
+    {
+        FeelingText.text = GameMain.Girl_Feeling.ToString();
+    }
+}
