@@ -37,4 +37,9 @@ public class TalkingDataCtr : MonoSingletion<TalkingDataCtr>
     {
         m_Activity.Call("SetZCUnlock", id);
     }
+
+    public void DayBegin(byte byGirlOrder, string strDay)
+    {
+        m_Activity.Call("DayBegin", byGirlOrder, strDay);
+    }
 }

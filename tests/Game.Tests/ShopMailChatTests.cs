@@ -58,7 +58,7 @@ public class ShopMailChatTests
         Assert.Equal(new object[] { "o1", "o2" }, AndroidJavaObject.calls.Where(c => c.methodName == "RequestCharge").Select(c => c.args[0]));
         Assert.Equal(new uint[] { 7, 1009, 1010 }, Commons.Instance.List_GetItem.Select(g => g.id));
 
-        GameMain.m_GirlInfo = new List<GirlInfo> { new GirlInfo(), new GirlInfo(), new GirlInfo() };
+        GameMain.m_GirlInfo = new List<ProtoLogin.GirlInfo> { new(), new(), new() };
         MemoryPanel memory = Open<MemoryPanel>("Memory/MemoryPanel");
         GirlPanel girls = Open<GirlPanel>("Girls/GirlsCanvas");
         Commons.byWitchUnlock = 1;
