@@ -15,6 +15,7 @@ public class Commons : MonoSingletion<Commons>
 
     public static byte by_S_VIPLv;
     public List<int> VipTime = new List<int>();//各vip等级每天可约会次数
+    public bool bIsGetVip;//vip数据请求中
     public byte byChangePanel;//帮助界面返回后: 0-横版 1-竖版
     public byte byGirlOrder;
     public byte byGuideStep;
@@ -24,6 +25,30 @@ public class Commons : MonoSingletion<Commons>
     public bool bXZNew;
     public bool bZPNew;
     public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
+
+    //请求各vip等级每天可约会次数
+    public void GetVipTime()
+    {
+        bIsGetVip = true;
+        NetLinkerManager.Http_Get_JsonData(CurrentBundleVersion.webGameServerIp + "vip/time", false, (jd) =>
+        {
+            VipTime.Clear();
+            for (int i = 0; i < jd["data"].Count; i++)
+            {
+                VipTime.Add((int)jd["data"][i]);
+            }
+            bIsGetVip = false;
+        }, (error) =>
+        {
+            bIsGetVip = false;
+        });
+    }
+
+    //公告
+    public void CreateNotice()
+    {
+        Instantiate(Resources.Load("NoticeCanvas"));
+    }
 
     //创建新手引导
     public void CreateGuide()

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System;
 using System.Linq;
-using Socket_cs;
 using ProtoLogin;
 using Utility;
 

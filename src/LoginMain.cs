@@ -159,6 +159,11 @@ public class LoginMain : MonoBehaviour, DolphinCallBackInterface
 
     private void GameMainInit()
     {
+        if (!PlayerPrefs.HasKey("FirstCopyResources"))
+        {
+            new System.Threading.Thread(CopyResourcesFromStreamingAssetsToPersistentDataPath).Start(Application.streamingAssetsPath + "/|" + Application.persistentDataPath + "/");
+            return;
+        }
         GameMainInto();
     }
 

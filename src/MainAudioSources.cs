@@ -7,11 +7,21 @@ public class MainAudioSources : MonoSingletion<MainAudioSources>
 {
     private AudioSource m_EffectSource;
     private AudioSource m_EffectSource2;
+    private AudioSource m_BackSource;
 
     protected override void OnAwake()
     {
         m_EffectSource = gameObject.AddComponent<AudioSource>();
         m_EffectSource2 = gameObject.AddComponent<AudioSource>();
+        m_BackSource = gameObject.AddComponent<AudioSource>();
+    }
+
+    //背景音乐, 循环播放
+    public void OpenBackMusic()
+    {
+        m_BackSource.clip = Resources.Load<AudioClip>("Sound/BackMusic");
+        m_BackSource.loop = true;
+        m_BackSource.Play();
     }
 
     //按钮音效

@@ -9,4 +9,17 @@ public class ServerTime
     {
         return DateTime.Now.AddSeconds(RoleData_Ex.ServerTimeStamp);
     }
+
+    //向服务器请求时间, 记下与本地时间的差
+    public static void RequestServerTime(DELE_VOID callFun)
+    {
+        NetLinkerManager.Http_Get_JsonData(CurrentBundleVersion.webGameServerIp + "server/time", false, (jd) =>
+        {
+            RoleData_Ex.ServerTimeStamp = (int)jd["data"] - Help.GetNowTime();
+            if (callFun != null)
+            {
+                callFun();
+            }
+        });
+    }
 }

@@ -14,7 +14,7 @@ public class SystemMessage : MonoSingletion<SystemMessage>
         strSureName = name;
     }
 
-    public void SetMessage(string title, string message, string cancelName = "", DELE_VOID sureCallFun = null, DELE_VOID cancelCallFun = null)
+    public void SetMessage(string title, string message, string cancelName = "", DELE_VOID sureCallFun = null, DELE_VOID cancelCallFun = null, bool isShowCancel = true)
     {
         strTitle = title;
         strMessage = message;

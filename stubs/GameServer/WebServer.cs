@@ -29,6 +29,9 @@ namespace GameServer
             { "announcement/android", "{\"code\":0,\"data\":\"欢迎来到游戏, 祝您游戏愉快!\"}" },
             { "street", "{\"code\":0,\"data\":{\"clothes\":[{\"id\":1001,\"clothes_id\":2001}],\"npc\":[{\"girlid\":1}]}}" },
             { "mobile/trigger_events", "{\"code\":0,\"data\":{\"messages\":[{\"npc_id\":1,\"state\":1}],\"missed_call\":0,\"events\":[{\"npc_id\":1}]}}" },
+            // dates a day per VIP level 0-7, and the server's Unix time (taken when the server is made)
+            { "vip/time", "{\"code\":0,\"data\":[3,4,5,6,7,8,9,10]}" },
+            { "server/time", "{\"code\":0,\"data\":" + DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}" },
             // the hot update's version-pack POST (its own server, at the root)
             { "", "{\"url\":\"myasset/pack.o\",\"name\":\"pack\"}" },
         };

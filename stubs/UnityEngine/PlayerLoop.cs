@@ -119,9 +119,13 @@ namespace UnityEngine
         {
             s_Destroys.Clear();
             s_Pending.Clear();
-            foreach (GameObject go in s_Live.Where(g => g.m_Transform.m_Parent is null).ToArray())
+            // rounds, so objects made in an OnDestroy (a singleton asked for again) go too
+            for (int round = 0; round < 10 && s_Live.Count > 0; round++)
             {
-                Object.DestroyNow(go);
+                foreach (GameObject go in s_Live.Where(g => g.m_Transform.m_Parent is null).ToArray())
+                {
+                    Object.DestroyNow(go);
+                }
             }
             s_Live.Clear();
             s_Coroutines.Clear();
