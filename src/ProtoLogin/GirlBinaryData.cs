@@ -28,68 +28,9 @@ namespace ProtoLogin
             ar.DoSomething(ref path);
             Girl_Path = (PathType)path;
             ar.DoSomething(ref Girl_Progress);
-            if (Girl_pylist.Count != 0)
-            {
-                ushort len_t = (ushort)Girl_pylist.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ar.DoSomething(Girl_pylist[i]);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    PY_Data item = new PY_Data();
-                    ar.DoSomething(item);
-                    Girl_pylist.Add(item);
-                }
-            }
-            if (Girl1_wxlist.Count != 0)
-            {
-                ushort len_t = (ushort)Girl1_wxlist.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ushort item = Girl1_wxlist[i];
-                    ar.DoSomething(ref item);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ushort item = 0;
-                    ar.DoSomething(ref item);
-                    Girl1_wxlist.Add(item);
-                }
-            }
-            if (PassTime.Count != 0)
-            {
-                ushort len_t = (ushort)PassTime.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    int item = PassTime[i];
-                    ar.DoSomething(ref item);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    int item = 0;
-                    ar.DoSomething(ref item);
-                    PassTime.Add(item);
-                }
-            }
+            ar.DoSomething(Girl_pylist);
+            ar.DoSomething(Girl1_wxlist);
+            ar.DoSomething(PassTime);
             ar.DoSomething(TaskData);
         }
     }

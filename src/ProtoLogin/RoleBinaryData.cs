@@ -46,46 +46,8 @@ namespace ProtoLogin
             ar.DoSomething(ref ys_value);
             ar.DoSomething(ref tn_value);
             ar.DoSomething(ref rz_value);
-            if (Bag_List.Count != 0)
-            {
-                ushort len_t = (ushort)Bag_List.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ar.DoSomething(Bag_List[i]);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    Bag_Item item = new Bag_Item();
-                    ar.DoSomething(item);
-                    Bag_List.Add(item);
-                }
-            }
-            if (Work_List.Count != 0)
-            {
-                ushort len_t = (ushort)Work_List.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ar.DoSomething(Work_List[i]);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    GZ_Data item = new GZ_Data();
-                    ar.DoSomething(item);
-                    Work_List.Add(item);
-                }
-            }
+            ar.DoSomething(Bag_List);
+            ar.DoSomething(Work_List);
             ar.DoSomething(ref Work_Count);
             ar.DoSomething(StudyData);
             ar.DoSomething(ref ds_add);

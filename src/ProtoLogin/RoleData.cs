@@ -30,47 +30,8 @@ namespace ProtoLogin
             ar.DoSomething(ref Name);
             ar.DoSomething(ref Gold);
             ar.DoSomething(ref Gem);
-            if (Shop_List.Count != 0)
-            {
-                ushort len_t = (ushort)Shop_List.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    byte item = Shop_List[i];
-                    ar.DoSomething(ref item);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    byte item = 0;
-                    ar.DoSomething(ref item);
-                    Shop_List.Add(item);
-                }
-            }
-            if (Collect_List.Count != 0)
-            {
-                ushort len_t = (ushort)Collect_List.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ar.DoSomething(Collect_List[i]);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    Collect_Data item = new Collect_Data();
-                    ar.DoSomething(item);
-                    Collect_List.Add(item);
-                }
-            }
+            ar.DoSomething(Shop_List);
+            ar.DoSomething(Collect_List);
             ar.DoSomething(BinaryData);
             ar.DoSomething(ref Update_Gift);
             ar.DoSomething(ref StudyCount);

@@ -17,26 +17,7 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            if (GirlInfo_List.Count != 0)
-            {
-                ushort len_t = (ushort)GirlInfo_List.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    ar.DoSomething(GirlInfo_List[i]);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    GirlInfo item = new GirlInfo();
-                    ar.DoSomething(item);
-                    GirlInfo_List.Add(item);
-                }
-            }
+            ar.DoSomething(GirlInfo_List);
             ar.DoSomething(ref Newbie);
             ar.DoSomething(ref UserNameBool);
         }

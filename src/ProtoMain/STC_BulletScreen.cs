@@ -17,27 +17,7 @@ namespace ProtoMain
         public void Serialize(IArchive ar)
         {
             ar.DoSomething(ref video_time_before);
-            if (bullet_list.Count != 0)
-            {
-                ushort len_t = (ushort)bullet_list.Count;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    string item = bullet_list[i];
-                    ar.DoSomething(ref item);
-                }
-            }
-            else
-            {
-                ushort len_t = 0;
-                ar.DoSomething(ref len_t);
-                for (int i = 0; i < len_t; i++)
-                {
-                    string item = null;
-                    ar.DoSomething(ref item);
-                    bullet_list.Add(item);
-                }
-            }
+            ar.DoSomething(bullet_list);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Text;
 
 namespace ProtocolBuffer
@@ -66,5 +67,33 @@ namespace ProtocolBuffer
         {
             value.Serialize(this);
         }
+
+        //列表: UInt16个数, 然后逐项
+        private void DoList<T>(List<T> list, Func<T, T> exchange)
+        {
+            ushort len_t = (ushort)list.Count;
+            DoSomething(ref len_t);
+            for (int i = 0; i < len_t; i++)
+            {
+                if (m_bIsReading)
+                {
+                    list.Add(exchange(default(T)));
+                }
+                else
+                {
+                    exchange(list[i]);
+                }
+            }
+        }
+
+        public void DoSomething<T>(List<T> value) where T : class, IExtensible, new()
+        {
+            DoList(value, delegate (T item) { item = item ?? new T(); item.Serialize(this); return item; });
+        }
+
+        public void DoSomething(List<byte> value) { DoList(value, delegate (byte item) { DoSomething(ref item); return item; }); }
+        public void DoSomething(List<ushort> value) { DoList(value, delegate (ushort item) { DoSomething(ref item); return item; }); }
+        public void DoSomething(List<int> value) { DoList(value, delegate (int item) { DoSomething(ref item); return item; }); }
+        public void DoSomething(List<string> value) { DoList(value, delegate (string item) { DoSomething(ref item); return item; }); }
     }
 }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 namespace ProtocolBuffer
 {
     /// <summary>
@@ -19,5 +21,10 @@ namespace ProtocolBuffer
         void DoSomething(ref string value);
         void DoSomething(ref byte[] value);
         void DoSomething(IExtensible value);
+        void DoSomething<T>(List<T> value) where T : class, IExtensible, new();
+        void DoSomething(List<byte> value);
+        void DoSomething(List<ushort> value);
+        void DoSomething(List<int> value);
+        void DoSomething(List<string> value);
     }
 }

@@ -40,6 +40,38 @@ public class ProtocolTests
     }
 
     [Fact]
+    public void NestedListsComeBack()
+    {
+        ProtoLogin.RoleData role = new ProtoLogin.RoleData { Name = "名字", Gold = 7 };
+        role.Shop_List.AddRange(new byte[] { 1, 0 });
+        ProtoLogin.Collect_Data collect = new ProtoLogin.Collect_Data();
+        collect.zc.Add(new ProtoLogin.Collect_Item { id = 9, type = 5, count = 2 });
+        role.Collect_List.Add(collect);
+        role.BinaryData.Bag_List.Add(new ProtoLogin.Bag_Item { count = 3, equip = 1 });
+        ProtoLogin.RoleData roleBack = new ProtoLogin.RoleData();
+        Serializer.Deserialize(roleBack, Pack(role));
+        Assert.Equal(("名字", 7u), (roleBack.Name, roleBack.Gold));
+        Assert.Equal(new byte[] { 1, 0 }, roleBack.Shop_List);
+        Assert.Equal((0, 9, 2), (roleBack.Collect_List[0].hy.Count, roleBack.Collect_List[0].zc[0].id, roleBack.Collect_List[0].zc[0].count));
+        Assert.Equal(3, roleBack.BinaryData.Bag_List[0].count);
+
+        ProtoLogin.GirlBinaryData girl = new ProtoLogin.GirlBinaryData { GirlId = 1002 };
+        girl.Girl1_wxlist.Add(65535);
+        girl.PassTime.AddRange(new[] { -1, 5 });
+        ProtoLogin.GirlBinaryData girlBack = new ProtoLogin.GirlBinaryData();
+        Serializer.Deserialize(girlBack, Pack(girl));
+        Assert.Equal(1002, girlBack.GirlId);
+        Assert.Equal(new ushort[] { 65535 }, girlBack.Girl1_wxlist);
+        Assert.Equal(new[] { -1, 5 }, girlBack.PassTime);
+
+        ProtoMain.STC_BulletScreen bullets = new ProtoMain.STC_BulletScreen();
+        bullets.bullet_list.AddRange(new[] { "a", "" });
+        ProtoMain.STC_BulletScreen bulletsBack = new ProtoMain.STC_BulletScreen();
+        Serializer.Deserialize(bulletsBack, Pack(bullets));
+        Assert.Equal(new[] { "a", "" }, bulletsBack.bullet_list);
+    }
+
+    [Fact]
     public void PackageFollowsTheSerializerLayout()
     {
         FileBufferList list = new FileBufferList();
