@@ -6,17 +6,10 @@ using ProtoDate;
 using ProtoLogin;
 using UnityEngine;
 using Xunit;
+using static ProtocolTests;
 
 public class DateTests
 {
-    internal static byte[] Pack(IExtensible message)
-    {
-        byte[] buffer = new byte[64];
-        int offset = 0;
-        Serializer.Serialize(message, buffer, ref offset);
-        return buffer;
-    }
-
     internal static T Open<T>(string path) where T : Component
     {
         return (Object.Instantiate(Resources.Load(path)) as GameObject).GetComponent<T>();

@@ -10,28 +10,14 @@ using TinyTeam.UI;
 using UnityEngine;
 using Utility;
 using Xunit;
+using static ProtocolTests;
 
 public class DownLoadTests
 {
-    static string NewDir()
-    {
-        string dir = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
-        Directory.CreateDirectory(dir);
-        return dir;
-    }
-
     static void Write(string file, byte[] bytes)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllBytes(file, bytes);
-    }
-
-    static byte[] Serialize(IExtensible message)
-    {
-        byte[] buffer = new byte[4096];
-        int offset = 0;
-        Serializer.Serialize(message, buffer, ref offset);
-        return buffer.Take(offset).ToArray();
     }
 
     // a resource package holding one text file
@@ -39,7 +25,7 @@ public class DownLoadTests
     {
         FileBufferList list = new FileBufferList();
         list.AllFile.Add(new FileBuffer { path = path, buffer = Encoding.UTF8.GetBytes(text) });
-        return Serialize(list);
+        return Pack(list);
     }
 
     // a version list "num path md5,…" as FileVersionFunc writes it (bytes inverted)
@@ -50,7 +36,7 @@ public class DownLoadTests
         {
             list.AllFile.Add(new FileVersion { num = ushort.Parse(f[0]), path = f[1], md5 = f[2] });
         }
-        return Serialize(list).Select(b => (byte)(0xff - b)).ToArray();
+        return Pack(list).Select(b => (byte)(0xff - b)).ToArray();
     }
 
     static WebServer Start()

@@ -13,6 +13,7 @@ using UnityEngine.UI;
 using Utility;
 using Xunit;
 using static DateTests;
+using static ProtocolTests;
 
 public class MainTests
 {

@@ -9,7 +9,7 @@ using Xunit;
 
 public class ProtocolTests
 {
-    private static byte[] Pack(IExtensible message)
+    internal static byte[] Pack(IExtensible message)
     {
         byte[] buffer = new byte[4096];
         int offset = 0;
@@ -87,7 +87,7 @@ public class ProtocolTests
         Assert.Equal(new byte[] { 1, 2, 3 }, back.AllFile[0].buffer);
     }
 
-    private static string NewDir()
+    internal static string NewDir()
     {
         string dir = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);

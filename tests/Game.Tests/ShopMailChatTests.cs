@@ -7,22 +7,11 @@ using ProtoLogin;
 using UnityEngine;
 using Utility;
 using Xunit;
+using static DateTests;
+using static ProtocolTests;
 
 public class ShopMailChatTests
 {
-    static byte[] Pack(IExtensible msg)
-    {
-        byte[] buffer = new byte[256];
-        int offset = 0;
-        Serializer.Serialize(msg, buffer, ref offset);
-        return buffer;
-    }
-
-    static T Open<T>(string path)
-    {
-        return (Object.Instantiate(Resources.Load(path)) as GameObject).GetComponent<T>();
-    }
-
     static void NoErrors()
     {
         Assert.DoesNotContain(Debug.logs, l => l.StartsWith("[Error]"));
