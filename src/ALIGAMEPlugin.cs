@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System;
-using Msg.ClientMessage;
 using LitJson;
 
 public class ALIGAMEPlugin : MonoSingletion<ALIGAMEPlugin>

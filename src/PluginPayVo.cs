@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public struct PluginPayVo{
+public class PluginPayVo{
     //支付信息
 	public string Product_Id;//物品ID
     public string Product_Name;//物品名称

@@ -1,13 +1,17 @@
 // Stand-in for the game's web server: an HttpListener on 127.0.0.1 that answers each path from
 // answers (path without the leading "/" → JSON text) or, failing that, from the files under root
-// (a Range "bytes=N-" gets 206 and the rest), and records each request.
+// (a Range "bytes=N-" gets 206 and the rest), and records each request. The channels' sign paths
+// are answered from what was posted (ChannelAnswer).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
+using System.Text.Json;
 using System.Threading.Tasks;
 using System.Web;
 
@@ -105,6 +109,7 @@ namespace GameServer
                 requests.Add(req);
                 answers.TryGetValue(req.path, out text);
             }
+            text = text ?? ChannelAnswer(req);
             string file = root == null ? null : Path.Combine(root, req.path);
             if (text == null && file != null && File.Exists(file))
             {
@@ -116,6 +121,42 @@ namespace GameServer
             ctx.Response.ContentType = "application/json; charset=utf-8";
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
+        }
+
+        // The sign a channel's server makes: MD5 of the posted fields sorted by name, "k=v&k=v".
+        public static string Sign(NameValueCollection form)
+        {
+            string text = string.Join("&", form.AllKeys.OrderBy(k => k, StringComparer.Ordinal).Select(k => k + "=" + form[k]));
+            return Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(text)));
+        }
+
+        // "<channel>/login/sign": the SDK token's user is "u_" + the first posted value;
+        // "<channel>/pay/sign": the sign and the order ids (its first 16 digits) each channel reads.
+        static string ChannelAnswer(Request req)
+        {
+            if (req.path == "ali/game_info")
+            {
+                return "{\"code\":0}";
+            }
+            string[] p = req.path.Split('/');
+            if (p.Length != 3 || p[2] != "sign")
+            {
+                return null;
+            }
+            string sign = Sign(req.form), id = sign.Substring(0, 16);
+            Dictionary<string, object> data;
+            if (p[1] == "login")
+            {
+                string user = "u_" + req.form[0];
+                data = new Dictionary<string, object> { { "accountId", user }, { "openid", user }, { "id", user }, { "access_token", sign } };
+            }
+            else
+            {
+                data = new Dictionary<string, object> { { "sign", sign }, { "accessKey", sign }, { "order_token", sign }, { "token_id", id }, { "order_id", id },
+                    { "orderNumber", id }, { "cpOrderId", id }, { "cp_order_id", id }, { "create_time", DateTimeOffset.UtcNow.ToUnixTimeSeconds() },
+                    { "orderInfo", new Dictionary<string, string> { { "order_no", id }, { "sign", sign } } } };
+            }
+            return JsonSerializer.Serialize(new Dictionary<string, object> { { "code", 0 }, { "data", data } });
         }
 
         static void ServeFile(HttpListenerContext ctx, byte[] bytes)

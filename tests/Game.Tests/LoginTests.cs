@@ -26,7 +26,7 @@ public class LoginTests
         return (Object.Instantiate(Resources.Load("LoginCamera")) as GameObject).GetComponent<LoginMain>();
     }
 
-    static LoginPanel Open(WebServer web, int port = 0)
+    internal static LoginPanel Open(WebServer web, int port = 0)
     {
         DolphinFactory.newestProgramVersion = DolphinFactory.newestSourceVersion = null;
         LoginMain main = Boot(web, port);
@@ -34,7 +34,7 @@ public class LoginTests
         return main.mLoginPanel;
     }
 
-    static int Logins(SocketServer socket)
+    internal static int Logins(SocketServer socket)
     {
         lock (socket.received)
         {
