@@ -18,7 +18,7 @@ public class ClientNetwork
 
     private Socket m_Socket;
     private ConcurrentQueue<sEvent_NetMessageData> m_RecvQueue = new ConcurrentQueue<sEvent_NetMessageData>();
-    private Dictionary<UInt16, ExecuteFunction> m_CmdFuncs = new Dictionary<UInt16, ExecuteFunction>();
+    internal Dictionary<UInt16, ExecuteFunction> m_CmdFuncs = new Dictionary<UInt16, ExecuteFunction>();
 
     //后台连接, 结果以10000/10001交给MessageCenter, 同时开始接收
     public void Connect(string ip, int port)

@@ -36,6 +36,11 @@ public class Commons : MonoSingletion<Commons>
     public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
     public bool bGirlHeadChange;//当前妹纸的头像改变
     public List<GetItem> List_GetItem = new List<GetItem>();
+    public static bool bIsGReCon;//重连中: 女孩信息只刷新数据
+    public static bool bIsPRecon;//重连中: 等女孩数据进主界面
+    public static bool isDelayToLogin;//不在重连中收到的女孩数据, 延后进入
+    public static uint uiDelayGirlId;
+    public GameObject SetNameObj;//起名界面
 
     //请求各vip等级每天可约会次数
     public void GetVipTime()
@@ -136,5 +141,23 @@ public class Commons : MonoSingletion<Commons>
     public void CreateGetItemEffect()
     {
         Instantiate(Resources.Load("Main/GetItemEffect"));
+    }
+
+    //选妹纸界面, 遮罩挡着等女孩信息
+    public void CreateGirlPanel()
+    {
+        UIResourceLoadMgr.LoadUIPanelBeforehand("Girls/GirlsCanvas", "GirlsCanvas(Clone)", null);
+        UIResourceLoadMgr.GetUIPanel("GirlsCanvas(Clone)", null);
+    }
+
+    //起名界面
+    public void CreateSetNamePanel()
+    {
+        SetNameObj = Instantiate(Resources.Load("Girls/SetNameCanvas")) as GameObject;
+    }
+
+    public void DestroySetName()
+    {
+        Destroy(SetNameObj);
     }
 }

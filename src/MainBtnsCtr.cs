@@ -14,6 +14,7 @@ public class MainBtnsCtr : MonoBehaviour
     public bool bIsSpEvent;//正在特殊事件中
     public SignBtn SignBtnScript;
     public MailBtn MailBtnScript;
+    public bool bChangeDayOut;
 
     void Awake()
     {

@@ -38,6 +38,12 @@ public class TalkingDataCtr : MonoSingletion<TalkingDataCtr>
         m_Activity.Call("SetZCUnlock", id);
     }
 
+    //登录的账户
+    public void SetCount()
+    {
+        m_Activity.Call("SetCount", GameMain.m_uid);
+    }
+
     public void DayBegin(byte byGirlOrder, string strDay)
     {
         m_Activity.Call("DayBegin", byGirlOrder, strDay);

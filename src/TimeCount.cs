@@ -36,4 +36,11 @@ public class TimeCount : MonoBehaviour
     {
         bIsComputePY = false;
     }
+
+    //重连后, 等待中的回复以服务器数据为准
+    public void ReConnectChcek()
+    {
+        List_WXTime.Clear();
+        bIsComputePY = false;
+    }
 }

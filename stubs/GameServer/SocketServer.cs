@@ -1,6 +1,7 @@
 // Stand-in for the game's socket server: TcpListener on 127.0.0.1 with a free port. It reads the
-// client's frames (ClientNetwork's layout), records them, answers the login and the heartbeat, and
-// lets a test or the example push any server message to the last client that connected.
+// client's frames (ClientNetwork's layout), records them, answers the login, the heartbeat, the girl
+// info and the player info from its small state, and lets a test or the example push any server
+// message to the last client that connected.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -15,6 +16,11 @@ namespace GameServer
     {
         public readonly int port;
         public uint uid = 10001;
+        public uint ticket = 20002;
+        public byte loginType = 1;
+        // two girls, the first unlocked and one day in; a role with no name yet
+        public STC_GirlInfo girls = new STC_GirlInfo { GirlInfo_List = { new ProtoLogin.GirlInfo { Day = 1, Lock = 1, Girl_Feeling = 20 }, new ProtoLogin.GirlInfo { Girl_Feeling = 5 } } };
+        public RoleData role = new RoleData { Name = "", Gold = 100, Gem = 10 };
         public readonly List<(int module, int id, byte[] payload)> received = new List<(int, int, byte[])>();
 
         readonly TcpListener m_Listener = new TcpListener(IPAddress.Loopback, 0);
@@ -57,11 +63,24 @@ namespace GameServer
                     }
                     if (module == (int)Network_Cmd.Login && id == (int)Network_Login.CTS_Login_Request)
                     {
-                        Push(new STC_Login { type = 1, uid = uid }, module, (int)Network_Login.STC_Login_Response);
+                        Push(new STC_Login { type = loginType, uid = uid, ticket = ticket }, module, (int)Network_Login.STC_Login_Response);
                     }
                     else if (module == (int)Network_Cmd.Login && id == (int)Network_Login.CTS_Heartbeat)
                     {
                         Push(new STC_Heartbeat(), module, (int)Network_Login.STC_Heartbeat);
+                    }
+                    else if (module == (int)Network_Cmd.Login && id == (int)Network_Login.CTS_GirlInfo)
+                    {
+                        Push(girls, module, (int)Network_Login.STC_GirlInfo);
+                    }
+                    else if (module == (int)Network_Cmd.Login && id == (int)Network_Login.CTS_PlayerInfo)
+                    {
+                        // the role, then the chosen girl's data
+                        CTS_PlayerInfo info = new CTS_PlayerInfo();
+                        Serializer.Deserialize(info, data._data);
+                        role.Uid = uid;
+                        Push(role, module, (int)Network_Login.STC_PlayerInfo);
+                        Push(new GirlBinaryData { GirlId = info.girlid }, module, (int)Network_Login.STC_GirlData);
                     }
                 }
             }

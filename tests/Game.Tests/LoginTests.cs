@@ -23,10 +23,12 @@ public class LoginTests
         CurrentBundleVersion.serverport = port;
         LoginCtr.isLogin = false;
         LoginCtr.serverport = 0;
-        return (Object.Instantiate(Resources.Load("LoginCamera")) as GameObject).GetComponent<LoginMain>();
+        GameObject go = Object.Instantiate(Resources.Load("LoginCamera")) as GameObject;
+        go.name = "LoginCamera";
+        return go.GetComponent<LoginMain>();
     }
 
-    static LoginPanel Open(WebServer web, int port = 0)
+    internal static LoginPanel Open(WebServer web, int port = 0)
     {
         DolphinFactory.newestProgramVersion = DolphinFactory.newestSourceVersion = null;
         LoginMain main = Boot(web, port);
@@ -91,6 +93,7 @@ public class LoginTests
     {
         using WebServer web = new WebServer();
         using SocketServer socket = new SocketServer();
+        socket.loginType = 2;// busy: the login panel stays for another try
         web.Start();
         LoginPanel panel = Open(web, socket.port);
         // no VIP data: nothing sent, asked again

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// 主界面上玩家的信息
+/// </summary>
+public class PlayerInfo : MonoBehaviour
+{
+    public Text NameText;
+
+    public void UpDataUI()
+    {
+        NameText.text = GameMain.m_RoleData.Name;
+    }
+}
