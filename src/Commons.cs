@@ -132,6 +132,12 @@ public class Commons : MonoSingletion<Commons>
         CreateGetItemEffect();
     }
 
+    //购买: 交给渠道支付, 到账由服务器通知
+    public static void Pay(string productId, string name, string price, string desc)
+    {
+        ChannelMgr.Instance.Pay(productId, Product_Name: name, Product_Price: price, Product_Desc: desc);
+    }
+
     //创建获得物品特效
     public void CreateGetItemEffect()
     {

@@ -32,6 +32,10 @@ namespace GameServer
             // dates a day per VIP level 0-7, and the server's Unix time (taken when the server is made)
             { "vip/time", "{\"code\":0,\"data\":[3,4,5,6,7,8,9,10]}" },
             { "server/time", "{\"code\":0,\"data\":" + DateTimeOffset.UtcNow.ToUnixTimeSeconds() + "}" },
+            // the subscription: 0 days (unpaid) unless a test sets it, no voucher; a voucher claim
+            { "user/subscribe", "{\"code\":0,\"data\":{\"days\":0,\"voucher\":0,\"had_try\":0}}" },
+            { "subscribe/voucher/state", "{\"code\":0,\"data\":0}" },
+            { "subscribe/voucher", "{\"code\":0,\"data\":1}" },
             // the hot update's version-pack POST (its own server, at the root)
             { "", "{\"url\":\"myasset/pack.o\",\"name\":\"pack\"}" },
         };
