@@ -1,5 +1,4 @@
 using ProtocolBuffer;
-using PigeonCoopToolkit.CharacterController;
 
 namespace ExecuteFunc
 {

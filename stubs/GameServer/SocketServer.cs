@@ -1,6 +1,7 @@
 // Stand-in for the game's socket server: TcpListener on 127.0.0.1 with a free port. It reads the
-// client's frames (ClientNetwork's layout), records them, answers the login and the heartbeat, and
-// lets a test or the example push any server message to the last client that connected.
+// client's frames (ClientNetwork's layout), records them, answers the login, the heartbeat and the
+// work/study/task finish requests, and lets a test or the example push any server message to the
+// last client that connected.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -62,6 +63,13 @@ namespace GameServer
                     else if (module == (int)Network_Cmd.Login && id == (int)Network_Login.CTS_Heartbeat)
                     {
                         Push(new STC_Heartbeat(), module, (int)Network_Login.STC_Heartbeat);
+                    }
+                    else if ((module == (int)Network_Cmd.Work && id == (int)Network_Work.CTS_FilishWork) || (module == (int)Network_Cmd.Study && id == (int)Network_Study.CTS_FilishStudy) || (module == (int)Network_Cmd.Task && id == (int)Network_Task.CTS_FilishTask))
+                    {
+                        // a finish (a subscriber's at once) is granted: work, study and task replies are all num, type
+                        ProtoWork.STC_FilishWork done = new ProtoWork.STC_FilishWork();
+                        Serializer.Deserialize(done, data._data);
+                        Push(done, module, id + 1);
                     }
                 }
             }

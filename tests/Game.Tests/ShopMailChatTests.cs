@@ -10,7 +10,7 @@ using Xunit;
 
 public class ShopMailChatTests
 {
-    static byte[] Pack(IExtensible msg)
+    internal static byte[] Pack(IExtensible msg)
     {
         byte[] buffer = new byte[256];
         int offset = 0;

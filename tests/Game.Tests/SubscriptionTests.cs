@@ -22,7 +22,7 @@ public class SubscriptionTests
         }
     }
 
-    static void Fetch()
+    internal static void Fetch()
     {
         bool done = false;
         UISubscriptionPage.GetServData(() => done = true);
