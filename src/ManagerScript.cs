@@ -19,6 +19,12 @@ public class ManagerScript : MonoSingletion<ManagerScript>
     public string area;
     public WWW www_donw;
 
+    //创建时注册服务器消息
+    protected override void OnAwake()
+    {
+        Handler.RegisterCmdMain();
+    }
+
     //InvokeRepeating("Heartbeat")调用
     void Heartbeat()
     {

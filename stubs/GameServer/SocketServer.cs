@@ -1,7 +1,7 @@
 // Stand-in for the game's socket server: TcpListener on 127.0.0.1 with a free port. It reads the
 // client's frames (ClientNetwork's layout), records them, answers the login, the heartbeat, the girl
-// info, the player info and the work/study/task finish requests from its small state, and lets a test
-// or the example push any server message to the last client that connected.
+// info, the player info, the guide save and the work/study/task finish requests from its small
+// state, and lets a test or the example push any server message to the last client that connected.
 using System;
 using System.Collections.Generic;
 using System.Net;
@@ -81,6 +81,13 @@ namespace GameServer
                         role.Uid = uid;
                         Push(role, module, (int)Network_Login.STC_PlayerInfo);
                         Push(new GirlBinaryData { GirlId = info.girlid }, module, (int)Network_Login.STC_GirlData);
+                    }
+                    else if (module == (int)Network_Cmd.Main && id == (int)Network_Main.CTS_SaveNewbie)
+                    {
+                        // the guide step is kept: its value comes back
+                        ProtoMain.CTS_SaveNewbie save = new ProtoMain.CTS_SaveNewbie();
+                        Serializer.Deserialize(save, data._data);
+                        Push(new ProtoMain.STC_SaveNewbie { value = save.value }, module, (int)Network_Main.STC_SaveNewbie);
                     }
                     else if ((module == (int)Network_Cmd.Work && id == (int)Network_Work.CTS_FilishWork) || (module == (int)Network_Cmd.Study && id == (int)Network_Study.CTS_FilishStudy) || (module == (int)Network_Cmd.Task && id == (int)Network_Task.CTS_FilishTask))
                     {

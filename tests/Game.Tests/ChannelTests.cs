@@ -52,7 +52,7 @@ public class ChannelTests
     public void EachPluginLogsInAndPaysThroughItsSignPath()
     {
         using WebServer web = new WebServer();
-        using SocketServer socket = new SocketServer();
+        using SocketServer socket = new SocketServer { loginType = 2 };
         web.Start();
         LoginTests.Open(web, socket.port);
         GameMain.m_uid = "7";
@@ -86,7 +86,7 @@ public class ChannelTests
             Assert.Contains(signed, string.Join("|", pay.args));
             // nothing is paid until the SDK says so
             PlayerLoop.RunFrames(5);
-            Assert.Equal("登录失败,请检查重试！", SystemMessage.Instance.strMessage);
+            Assert.NotEqual("购买成功,到账可能有延迟,如有问题请联系客服!", SystemMessage.Instance.strMessage);
             NetLinkerWaitMgr.instance.OpenWaitUIUnlimited("PayWaitEffectClock");
             sdk.SendMessage("PaySuccess", "");
             Assert.Equal(("购买成功,到账可能有延迟,如有问题请联系客服!", false), (SystemMessage.Instance.strMessage, NetLinkerWaitMgr.instance.gameObject.activeSelf));

@@ -9,19 +9,6 @@ using Xunit;
 
 public class LoginReplyTests
 {
-    // Handler.RegisterCmdMain's login lines, until Handler.cs is in the build and ManagerScript
-    // registers when it is made: the lead replaces this
-    static void Register()
-    {
-        ClientNetwork net = ManagerScript.Instance.m_ClientNetwork;
-        net.RegisterCmd(LoginHandler.LoginResponse, (int)Network_Cmd.Login, (int)Network_Login.STC_Login_Response);
-        net.RegisterCmd(LoginHandler.STC_PlayerInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_PlayerInfo);
-        net.RegisterCmd(LoginHandler.STC_GirlInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_GirlInfo);
-        net.RegisterCmd(LoginHandler.STC_GirlData, (int)Network_Cmd.Login, (int)Network_Login.STC_GirlData);
-        net.RegisterCmd(LoginHandler.STC_PlayerSetName, (int)Network_Cmd.Login, (int)Network_Login.STC_PlayerSetName);
-        net.RegisterCmd(LoginHandler.STC_BackGirlInfo, (int)Network_Cmd.Login, (int)Network_Login.STC_BackGirlInfo);
-    }
-
     [Fact]
     public void GuestLoginReachesTheGirlsTheNameAndTheRole()
     {
@@ -29,7 +16,6 @@ public class LoginReplyTests
         using SocketServer socket = new SocketServer();
         web.Start();
         LoginPanel panel = LoginTests.Open(web, socket.port);
-        Register();
         GameMain.m_GirlBinaryData = new GirlBinaryData();
         Commons.isDelayToLogin = false;
         bool connected = false;
@@ -70,7 +56,6 @@ public class LoginReplyTests
     {
         PlayerLoop.Reset();
         using SocketServer socket = new SocketServer();
-        Register();
         bool up = false;
         MonoSingletion<MessageCenter>.Instance.AddParseMessageCallback(10000, d => up = true);
         ManagerScript.Instance.m_ClientNetwork.Connect("127.0.0.1", socket.port);

@@ -23,15 +23,14 @@ public class WorkStudyTaskTests
     }
 
     // subscribed (days > 0) and connected: the start sends the finish (type 2) at once; the stand-in's reply goes to the
-    // handler registered as Handler.RegisterCmdMain does and marks it done (the three finish requests are all num, type)
-    static void FinishedAtOnce(WebServer web, int module, int id, ExecuteFunction finish, System.Action start, GZ_Data gd, byte num)
+    // handler that Handler.RegisterCmdMain registered and marks it done (the three finish requests are all num, type)
+    static void FinishedAtOnce(WebServer web, int module, int id, System.Action start, GZ_Data gd, byte num)
     {
         web.answers["user/subscribe"] = "{\"code\":0,\"data\":{\"days\":3,\"voucher\":0,\"had_try\":1}}";
         SubscriptionTests.Fetch();
         using SocketServer server = new SocketServer();
         bool connected = false;
         MonoSingletion<MessageCenter>.Instance.AddParseMessageCallback(10000, d => connected = true);
-        ManagerScript.Instance.m_ClientNetwork.RegisterCmd(finish, module, id + 1);
         ManagerScript.Instance.m_ClientNetwork.Connect("127.0.0.1", server.port);
         Assert.True(PlayerLoop.RunUntil(() => connected));
         start();
@@ -69,7 +68,7 @@ public class WorkStudyTaskTests
         Assert.Equal((0, false, false, true), (gd.starttime, panel.WorkMissionsScript.bHasWork, items[1].GetObj.activeSelf, items[0].StartBtn.interactable));
         Assert.Equal(Step(GuideStep.GetWorkEnd) + 1, Commons.Instance.byGuideStep);
 
-        FinishedAtOnce(web, 7, 5, WorkHandler.STC_FilishWork, () => WorkHandler.STC_StartWork(Pack(new ProtoWork.STC_StartWork { num = 2, timeStamp = 2000 })), gd, 2);
+        FinishedAtOnce(web, 7, 5, () => WorkHandler.STC_StartWork(Pack(new ProtoWork.STC_StartWork { num = 2, timeStamp = 2000 })), gd, 2);
         Assert.Equal(2, GameMain.m_RoleData.BinaryData.Work_Count);
     }
 
@@ -91,7 +90,7 @@ public class WorkStudyTaskTests
         Assert.Equal(new[] { "+2", "", "+5", "+1" }, panel.StudyBilityPointsScript.arr_AddText.Select(t => t.text));
         Assert.Equal(Step(GuideStep.GetStudyEnd) + 1, Commons.Instance.byGuideStep);
 
-        FinishedAtOnce(web, 8, 3, StudyHanlder.STC_FilishStudy, () => StudyHanlder.STC_StartStudy(Pack(new ProtoStudy.STC_StartStudy { num = 1, timeStamp = 2000 })), sd, 1);
+        FinishedAtOnce(web, 8, 3, () => StudyHanlder.STC_StartStudy(Pack(new ProtoStudy.STC_StartStudy { num = 1, timeStamp = 2000 })), sd, 1);
     }
 
     [Fact]
@@ -120,6 +119,6 @@ public class WorkStudyTaskTests
         TaskHandler.STC_FilishTask(Pack(new ProtoTask.STC_FilishTask { num = 2, type = 1 }));
         Assert.Equal((0, false, Step(GuideStep.GetMissionEnd) + 1), (td.starttime, items[1].VedioObj.activeSelf, (int)Commons.Instance.byGuideStep));
 
-        FinishedAtOnce(web, 9, 3, TaskHandler.STC_FilishTask, () => TaskHandler.STC_StartTask(Pack(new ProtoTask.STC_StartTask { num = 1, type = 0, timestamp = 2000 })), td, 1);
+        FinishedAtOnce(web, 9, 3, () => TaskHandler.STC_StartTask(Pack(new ProtoTask.STC_StartTask { num = 1, type = 0, timestamp = 2000 })), td, 1);
     }
 }

@@ -10,6 +10,7 @@ using TinyTeam.UI;
 using UnityEngine;
 using Xunit;
 using static DateTests;
+using static ProtocolTests;
 
 public class DispatchTests
 {
