@@ -70,9 +70,12 @@ public class SubscriptionTests
         Click(el.getButton(0));
         GetElement notice = TTUIPage.GetPage<UISystemNotice>().gameObject.GetComponent<GetElement>();
         Assert.Equal(("订阅", "以18元/月的价格订阅，确定要试用吗？", "确定并付款"), (notice.getText(0).text, notice.getText(1).text, notice.getText(2).text));
-        Click(notice.getButton(0));
+        object vo = TTUIPage.GetPage<UISystemNotice>().data;
         Click(notice.getButton(0));
         Assert.False(notice.gameObject.activeSelf);
+        // shown again with the same notice: the confirm does not pay twice
+        TTUIPage.ShowPage<UISystemNotice>(vo);
+        Click(notice.getButton(0));
         Assert.True(PlayerLoop.RunUntil(() => AndroidJavaObject.calls.Any(c => c.methodName == "PayMent")));
         PlayerLoop.RunFrames(5);
         AndroidJavaCall pay = AndroidJavaObject.calls.Single(c => c.methodName == "PayMent");
