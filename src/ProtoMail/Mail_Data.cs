@@ -1,20 +1,10 @@
-using ProtocolBuffer;
-
 namespace ProtoMail
 {
     /// <summary>
     /// One mail of the user/mails list (read from JSON by JsonMapper).
     /// </summary>
-    public class Mail_Data : IExtensible
+    public class Mail_Data
     {
         public byte read;//1 once read
-        public Mail_Data()
-        {
-
-        }
-        public void Serialize(IArchive ar)
-        {
-            ar.DoSomething(ref read);
-        }
     }
 }

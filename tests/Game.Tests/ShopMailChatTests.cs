@@ -114,6 +114,9 @@ public class ShopMailChatTests
         }
         Assert.Equal(new[] { true, false }, mails.List_Mail.Select(m => m.NewObj.activeSelf));
         Assert.True(btns.MailBtnScript.TipObj.activeSelf);
+        // items claimed: that mail goes, the panel is rebuilt
+        MailHanlder.STC_GetMailItem(Pack(new ProtoMail.STC_GetMailItem { index = 0 }));
+        Assert.Equal(new[] { true }, mails.List_Mail.Select(m => m.NewObj.activeSelf));
         NoErrors();
     }
 
