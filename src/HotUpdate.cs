@@ -9,11 +9,8 @@ public class HotUpdate : IDisposable {
 
     public static string Channle = "ch_normal";
     
-    //热更新服务器, 测试时指向本机
-    public static string VersionHost = "http://192.168.1.251:420/";
-    public static string VersionPackHost = "http://192.168.1.251:8081/";
-    private string VersionUrl = VersionHost + Channle + "/";
-    private string VersionPack = VersionPackHost;
+    public static string VersionUrl = "http://192.168.1.251:420/" + Channle + "/";
+    public static string VersionPack = "http://192.168.1.251:8081/";
     private MonoBehaviour MonoObj;
 
     public HotUpdate(MonoBehaviour obj)

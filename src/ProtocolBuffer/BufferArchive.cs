@@ -36,17 +36,11 @@ namespace ProtocolBuffer
             return bytes;
         }
 
-        public void DoSomething(ref bool value) { value = Exchange(BitConverter.GetBytes(value))[0] != 0; }
         public void DoSomething(ref byte value) { value = Exchange(new byte[] { value })[0]; }
-        public void DoSomething(ref sbyte value) { value = (sbyte)Exchange(new byte[] { (byte)value })[0]; }
         public void DoSomething(ref short value) { value = BitConverter.ToInt16(Exchange(BitConverter.GetBytes(value)), 0); }
         public void DoSomething(ref ushort value) { value = BitConverter.ToUInt16(Exchange(BitConverter.GetBytes(value)), 0); }
         public void DoSomething(ref int value) { value = BitConverter.ToInt32(Exchange(BitConverter.GetBytes(value)), 0); }
         public void DoSomething(ref uint value) { value = BitConverter.ToUInt32(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref long value) { value = BitConverter.ToInt64(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref ulong value) { value = BitConverter.ToUInt64(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref float value) { value = BitConverter.ToSingle(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref double value) { value = BitConverter.ToDouble(Exchange(BitConverter.GetBytes(value)), 0); }
 
         public void DoSomething(ref string value)
         {
@@ -54,13 +48,6 @@ namespace ProtocolBuffer
             short len = (short)bytes.Length;
             DoSomething(ref len);
             value = Encoding.UTF8.GetString(Exchange(m_bIsReading ? new byte[len] : bytes));
-        }
-
-        public void DoSomething(ref byte[] value)
-        {
-            int len = value == null ? 0 : value.Length;
-            DoSomething(ref len);
-            value = Exchange(m_bIsReading ? new byte[len] : value ?? new byte[0]);
         }
 
         public void DoSomething(IExtensible value)

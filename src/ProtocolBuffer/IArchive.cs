@@ -7,19 +7,11 @@ namespace ProtocolBuffer
     /// </summary>
     public interface IArchive
     {
-        void DoSomething(ref bool value);
         void DoSomething(ref byte value);
-        void DoSomething(ref sbyte value);
-        void DoSomething(ref short value);
         void DoSomething(ref ushort value);
         void DoSomething(ref int value);
         void DoSomething(ref uint value);
-        void DoSomething(ref long value);
-        void DoSomething(ref ulong value);
-        void DoSomething(ref float value);
-        void DoSomething(ref double value);
         void DoSomething(ref string value);
-        void DoSomething(ref byte[] value);
         void DoSomething(IExtensible value);
         void DoSomething<T>(List<T> value) where T : class, IExtensible, new();
         void DoSomething(List<byte> value);

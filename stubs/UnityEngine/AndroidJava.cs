@@ -133,11 +133,6 @@ namespace UnityEngine
             Answer<object>(Record("SetStatic", fieldName, new object[] { val }));
         }
 
-        public IntPtr GetRawObject()
-        {
-            return IntPtr.Zero;
-        }
-
         public void Dispose()
         {
         }

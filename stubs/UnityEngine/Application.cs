@@ -16,13 +16,6 @@ namespace UnityEngine
         LinuxEditor = 16
     }
 
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
-
     public enum SendMessageOptions
     {
         RequireReceiver,
@@ -52,34 +45,9 @@ namespace UnityEngine
             set { s_Streaming = value; }
         }
 
-        public static string dataPath
-        {
-            get { return Path.Combine(AppContext.BaseDirectory, "Assets"); }
-        }
-
-        public static string temporaryCachePath
-        {
-            get { return Path.Combine(Path.GetTempPath(), "unity-standin", "cache"); }
-        }
-
         public static string version { get; set; } = "1.0.0";
         public static string productName { get; set; } = "Game";
-        public static string companyName { get; set; } = "Company";
-        public static string identifier { get; set; } = "com.company.game";
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
-
-        public static bool isMobilePlatform
-        {
-            get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-        }
-
-        public static bool isEditor
-        {
-            get { return false; }
-        }
 
         public static bool isPlaying
         {
@@ -112,36 +80,11 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static float batteryLevel { get; set; } = 1f;
-        public static string deviceUniqueIdentifier { get; set; } = "standin-device-0001";
-        public static string deviceModel { get; set; } = "StandIn Phone";
-        public static string deviceName { get; set; } = "StandIn";
-        public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
-        public static int systemMemorySize { get; set; } = 4096;
     }
 
     // No real input: the pointer position is set by hosts; buttons read as up.
     public static class Input
     {
         public static Vector3 mousePosition { get; set; }
-
-        public static int touchCount
-        {
-            get { return 0; }
-        }
-
-        public static bool GetMouseButton(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButtonDown(int button)
-        {
-            return false;
-        }
-
-        public static bool GetMouseButtonUp(int button)
-        {
-            return false;
-        }
     }
 }

@@ -23,17 +23,6 @@ namespace UnityEngine
             set { m_GameObject.name = value; }
         }
 
-        public string tag
-        {
-            get { return m_GameObject.tag; }
-            set { m_GameObject.tag = value; }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return m_GameObject.tag == t;
-        }
-
         public T GetComponent<T>()
         {
             return m_GameObject.GetComponent<T>();

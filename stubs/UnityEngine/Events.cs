@@ -14,16 +14,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<Delegate> m_Listeners = new List<Delegate>();
 
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
-        public int GetPersistentEventCount()
-        {
-            return 0;
-        }
-
         internal void Add(Delegate d)
         {
             m_Listeners.Add(d);

@@ -18,9 +18,6 @@ namespace UnityEngine
         internal JsonElement? m_PrefabJson;
         internal string m_PrefabSource;
 
-        public string tag = "Untagged";
-        public int layer;
-
         public GameObject() : this("New Game Object")
         {
         }
@@ -69,11 +66,6 @@ namespace UnityEngine
                 Transform p = m_Transform.m_Parent;
                 return m_ActiveSelf && (p is null || p.gameObject.activeInHierarchy);
             }
-        }
-
-        public bool CompareTag(string t)
-        {
-            return tag == t;
         }
 
         public void SetActive(bool value)

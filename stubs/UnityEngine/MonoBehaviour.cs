@@ -13,11 +13,6 @@ namespace UnityEngine
         internal bool m_Started;
         internal bool m_OnEnableCalled;
 
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
-
         // Awake once the object is active, then OnEnable / OnDisable to follow enabled and active.
         internal void SyncState()
         {
@@ -131,11 +126,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName)
         {
             PlayerLoop.StopCoroutines(this, methodName);
-        }
-
-        public void StopAllCoroutines()
-        {
-            PlayerLoop.StopCoroutines(this, null);
         }
 
         // Invokes: the named method (no parameters, any visibility) after a delay of game time.

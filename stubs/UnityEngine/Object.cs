@@ -205,10 +205,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DontDestroyOnLoad(Object target)
-        {
-        }
-
         public static T FindObjectOfType<T>() where T : Object
         {
             return (T)FindObjectOfType(typeof(T));

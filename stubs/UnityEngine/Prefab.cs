@@ -55,14 +55,6 @@ namespace UnityEngine
             {
                 go.m_ActiveSelf = a.GetBoolean();
             }
-            if (d.TryGetProperty("tag", out JsonElement tag) && tag.ValueKind == JsonValueKind.String)
-            {
-                go.tag = tag.GetString();
-            }
-            if (d.TryGetProperty("layer", out JsonElement layer) && layer.ValueKind == JsonValueKind.Number)
-            {
-                go.layer = layer.GetInt32();
-            }
             if (d.TryGetProperty("components", out JsonElement comps) && comps.ValueKind == JsonValueKind.Object)
             {
                 foreach (JsonProperty p in comps.EnumerateObject())
@@ -244,57 +236,7 @@ namespace UnityEngine
                 decimal d = v.ValueKind == JsonValueKind.String ? decimal.Parse(v.GetString(), CultureInfo.InvariantCulture) : v.GetDecimal();
                 return System.Convert.ChangeType(d, type, CultureInfo.InvariantCulture);
             }
-            if (type == typeof(Vector2))
-            {
-                float[] f = Floats(v, "x", "y");
-                return new Vector2(f[0], f[1]);
-            }
-            if (type == typeof(Vector3))
-            {
-                float[] f = Floats(v, "x", "y", "z");
-                return new Vector3(f[0], f[1], f[2]);
-            }
-            if (type == typeof(Quaternion))
-            {
-                float[] f = Floats(v, "x", "y", "z");
-                return Quaternion.Euler(f[0], f[1], f[2]);
-            }
-            if (type == typeof(Rect))
-            {
-                float[] f = Floats(v, "x", "y", "width", "height");
-                return new Rect(f[0], f[1], f[2], f[3]);
-            }
-            if (type == typeof(Color))
-            {
-                if (v.ValueKind == JsonValueKind.String)
-                {
-                    string hex = v.GetString().TrimStart('#');
-                    uint rgba = uint.Parse(hex.Length == 6 ? hex + "FF" : hex, NumberStyles.HexNumber);
-                    return new Color((rgba >> 24) / 255f, ((rgba >> 16) & 255) / 255f, ((rgba >> 8) & 255) / 255f, (rgba & 255) / 255f);
-                }
-                float[] f = Floats(v, "r", "g", "b", "a");
-                bool noAlpha = v.ValueKind == JsonValueKind.Array ? v.GetArrayLength() < 4 : !v.TryGetProperty("a", out _);
-                return new Color(f[0], f[1], f[2], noAlpha ? 1f : f[3]);
-            }
             return JsonSerializer.Deserialize(v.GetRawText(), type, new JsonSerializerOptions { IncludeFields = true, PropertyNameCaseInsensitive = true });
-        }
-
-        // An array [a, b, ...] or an object {"x": a, ...}; missing parts are 0.
-        static float[] Floats(JsonElement v, params string[] names)
-        {
-            float[] f = new float[names.Length];
-            for (int i = 0; i < names.Length; i++)
-            {
-                if (v.ValueKind == JsonValueKind.Array)
-                {
-                    f[i] = i < v.GetArrayLength() ? v[i].GetSingle() : 0f;
-                }
-                else if (v.TryGetProperty(names[i], out JsonElement e))
-                {
-                    f[i] = e.GetSingle();
-                }
-            }
-            return f;
         }
 
         // A new inert tree with the same names, flags and components; serialized fields are copied and
@@ -313,7 +255,7 @@ namespace UnityEngine
 
         static GameObject CloneNode(GameObject s, Transform parent, Dictionary<object, object> map, List<(Component, Component)> pairs)
         {
-            GameObject g = new GameObject(s.name, true) { tag = s.tag, layer = s.layer };
+            GameObject g = new GameObject(s.name, true);
             g.m_ActiveSelf = s.m_ActiveSelf;
             if (s.m_Transform is RectTransform)
             {

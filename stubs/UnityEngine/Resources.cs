@@ -95,15 +95,13 @@ namespace UnityEngine
         {
             if (type == typeof(Sprite))
             {
-                Sprite s = Sprite.Create(new Texture2D(2, 2) { name = name }, new Rect(0, 0, 2, 2), new Vector2(0.5f, 0.5f));
-                s.name = name;
-                return s;
+                return new Sprite { name = name };
             }
             if (type == typeof(AudioClip))
             {
                 return new AudioClip { name = name };
             }
-            return new Texture2D(2, 2) { name = name };
+            return new Texture2D { name = name };
         }
 
         static GameObject LoadPrefab(string path, string last)
@@ -177,15 +175,6 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             return new ResourceRequest(path, type);
-        }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation();
-        }
-
-        public static void UnloadAsset(Object assetToUnload)
-        {
         }
     }
 

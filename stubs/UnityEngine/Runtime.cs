@@ -15,37 +15,15 @@ namespace UnityEngine
             get { return (float)s_Time; }
         }
 
-        public static float unscaledTime
-        {
-            get { return (float)s_Unscaled; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)s_Unscaled; }
-        }
-
-        public static float timeSinceLevelLoad
-        {
-            get { return (float)s_Time; }
-        }
-
-        public static float fixedTime
-        {
-            get { return (float)s_Time; }
-        }
-
-        public static float smoothDeltaTime
-        {
-            get { return deltaTime; }
         }
 
         public static float deltaTime { get; private set; } = 1f / 30f;
         public static float unscaledDeltaTime { get; private set; } = 1f / 30f;
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
 
         internal static void Advance(float dt)
         {
@@ -69,14 +47,6 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random s_Rng = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            lock (typeof(Random))
-            {
-                s_Rng = new System.Random(seed);
-            }
-        }
 
         // The upper bound is excluded.
         public static int Range(int min, int max)
@@ -115,11 +85,6 @@ namespace UnityEngine
 
         // Hosts may turn the console output off.
         public static bool writeToConsole = true;
-
-        public static bool isDebugBuild
-        {
-            get { return true; }
-        }
 
         static void Write(string kind, object message)
         {
@@ -166,21 +131,6 @@ namespace UnityEngine
         public static void LogError(object message, Object context)
         {
             Write("Error", message);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Write("Log", string.Format(format, args));
-        }
-
-        public static void LogWarningFormat(string format, params object[] args)
-        {
-            Write("Warning", string.Format(format, args));
-        }
-
-        public static void LogErrorFormat(string format, params object[] args)
-        {
-            Write("Error", string.Format(format, args));
         }
 
         // The exception with its stack, as an error.
@@ -270,24 +220,12 @@ namespace UnityEngine
             }
         }
 
-        public static void DeleteKey(string key)
-        {
-            lock (s_Values)
-            {
-                s_Values.Remove(key);
-            }
-        }
-
         public static void DeleteAll()
         {
             lock (s_Values)
             {
                 s_Values.Clear();
             }
-        }
-
-        public static void Save()
-        {
         }
     }
 }

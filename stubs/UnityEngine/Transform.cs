@@ -33,12 +33,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Transform parent
         {
             get { return m_Parent; }
@@ -115,11 +109,6 @@ namespace UnityEngine
             localScale = other.localScale;
         }
 
-        public Transform GetChild(int index)
-        {
-            return m_Children[index];
-        }
-
         // A child by name, or a descendant by path "a/b/c"; inactive children are found too.
         public Transform Find(string n)
         {
@@ -135,11 +124,6 @@ namespace UnityEngine
             return current;
         }
 
-        public Transform FindChild(string n)
-        {
-            return Find(n);
-        }
-
         List<Transform> Siblings()
         {
             if (!(m_Parent is null))
@@ -147,11 +131,6 @@ namespace UnityEngine
                 return m_Parent.m_Children;
             }
             return PlayerLoop.s_Live.Where(go => go.m_Transform.m_Parent is null).Select(go => go.m_Transform).ToList();
-        }
-
-        public int GetSiblingIndex()
-        {
-            return Siblings().IndexOf(this);
         }
 
         // An index past the end places the transform last.
@@ -163,25 +142,12 @@ namespace UnityEngine
             }
             List<Transform> list = m_Parent.m_Children;
             list.Remove(this);
-            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
+            list.Insert(System.Math.Min(index, list.Count), this);
         }
 
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in m_Children.ToArray())
-            {
-                child.SetParent(null, true);
-            }
         }
 
         public bool IsChildOf(Transform p)
@@ -202,63 +168,7 @@ namespace UnityEngine
         }
     }
 
-    // Plain layout values; anchoredPosition is the local position's x and y.
     public sealed class RectTransform : Transform
     {
-        public enum Axis
-        {
-            Horizontal,
-            Vertical
-        }
-
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 sizeDelta = new Vector2(100f, 100f);
-        public Vector2 offsetMin;
-        public Vector2 offsetMax;
-
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
-        public Vector3 anchoredPosition3D
-        {
-            get { return localPosition; }
-            set { localPosition = value; }
-        }
-
-        public Rect rect
-        {
-            get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); }
-        }
-
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal)
-            {
-                sizeDelta = new Vector2(size, sizeDelta.y);
-            }
-            else
-            {
-                sizeDelta = new Vector2(sizeDelta.x, size);
-            }
-        }
-
-        internal override void CopyFrom(Transform other)
-        {
-            base.CopyFrom(other);
-            if (other is RectTransform r)
-            {
-                anchorMin = r.anchorMin;
-                anchorMax = r.anchorMax;
-                pivot = r.pivot;
-                sizeDelta = r.sizeDelta;
-                offsetMin = r.offsetMin;
-                offsetMax = r.offsetMax;
-            }
-        }
     }
 }

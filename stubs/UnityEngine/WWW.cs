@@ -20,7 +20,6 @@ namespace UnityEngine
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
         readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
-        readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         volatile bool m_Done;
         byte[] m_Bytes = new byte[0];
         string m_Error;
@@ -61,11 +60,6 @@ namespace UnityEngine
             get { return m_Done ? 1f : 0f; }
         }
 
-        public float uploadProgress
-        {
-            get { return m_Done ? 1f : 0f; }
-        }
-
         // Null on success; "404 Not Found" for an HTTP error; a message when the request failed.
         public string error
         {
@@ -77,11 +71,6 @@ namespace UnityEngine
             get { return m_Done ? m_Bytes : new byte[0]; }
         }
 
-        public int bytesDownloaded
-        {
-            get { return bytes.Length; }
-        }
-
         public string text
         {
             get
@@ -91,21 +80,6 @@ namespace UnityEngine
                     return "";
                 }
                 return m_Text ?? (m_Text = Encoding.UTF8.GetString(m_Bytes).TrimStart('\uFEFF'));
-            }
-        }
-
-        public Dictionary<string, string> responseHeaders
-        {
-            get { return m_Done ? m_ResponseHeaders : new Dictionary<string, string>(); }
-        }
-
-        public Texture2D texture
-        {
-            get
-            {
-                Texture2D t = new Texture2D(2, 2);
-                t.LoadImage(bytes);
-                return t;
             }
         }
 
@@ -137,11 +111,6 @@ namespace UnityEngine
                         using (HttpResponseMessage resp = await s_Client.SendAsync(req, m_Cancel.Token))
                         {
                             m_Bytes = await resp.Content.ReadAsByteArrayAsync();
-                            m_ResponseHeaders["STATUS"] = "HTTP/" + resp.Version + " " + (int)resp.StatusCode + " " + resp.ReasonPhrase;
-                            foreach (KeyValuePair<string, IEnumerable<string>> h in resp.Headers.Concat(resp.Content.Headers))
-                            {
-                                m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                            }
                             if ((int)resp.StatusCode >= 400)
                             {
                                 m_Error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
@@ -222,12 +191,6 @@ namespace UnityEngine
         public void AddField(string fieldName, int i)
         {
             AddField(fieldName, i.ToString(CultureInfo.InvariantCulture));
-        }
-
-        public void AddBinaryData(string fieldName, byte[] contents, string fileName = null, string mimeType = null)
-        {
-            m_Multipart = true;
-            m_Fields.Add((fieldName, null, contents ?? new byte[0], fileName ?? fieldName + ".dat", mimeType ?? "application/octet-stream"));
         }
 
         public Dictionary<string, string> headers

@@ -146,7 +146,8 @@ public class DownLoadTests
         GameObject go = new GameObject("Loading");
         go.SetActive(false);
         Loading loading = go.AddComponent<Loading>();
-        HotUpdate.VersionHost = HotUpdate.VersionPackHost = web.url;
+        HotUpdate.VersionUrl = web.url + "ch_normal/";
+        HotUpdate.VersionPack = web.url;
         HotUpdate hot = new HotUpdate(ManagerScript.Instance);
         AppUpdateInfo info = new AppUpdateInfo();
         Assert.Equal("0.0.0.0", info.GetCurrentSourceVersion());
