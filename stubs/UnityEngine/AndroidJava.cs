@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    // One recorded call; kind is "new", "Call", "CallStatic", "Get", "GetStatic", "Set" or "SetStatic".
+    // One recorded call; kind is "new", "Call", "CallStatic" or "GetStatic".
     public sealed class AndroidJavaCall
     {
         public readonly string className;
@@ -103,34 +103,14 @@ namespace UnityEngine
             return Answer<T>(Record("Call", methodName, args));
         }
 
-        public void CallStatic(string methodName, params object[] args)
-        {
-            Answer<object>(Record("CallStatic", methodName, args));
-        }
-
         public T CallStatic<T>(string methodName, params object[] args)
         {
             return Answer<T>(Record("CallStatic", methodName, args));
         }
 
-        public T Get<T>(string fieldName)
-        {
-            return Answer<T>(Record("Get", fieldName, null));
-        }
-
         public T GetStatic<T>(string fieldName)
         {
             return Answer<T>(Record("GetStatic", fieldName, null));
-        }
-
-        public void Set<T>(string fieldName, T val)
-        {
-            Answer<object>(Record("Set", fieldName, new object[] { val }));
-        }
-
-        public void SetStatic<T>(string fieldName, T val)
-        {
-            Answer<object>(Record("SetStatic", fieldName, new object[] { val }));
         }
 
         public void Dispose()

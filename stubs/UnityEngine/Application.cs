@@ -4,24 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        OSXEditor = 0,
-        OSXPlayer = 1,
-        WindowsPlayer = 2,
-        WindowsEditor = 7,
-        IPhonePlayer = 8,
-        Android = 11,
-        LinuxPlayer = 13,
-        LinuxEditor = 16
-    }
-
-    public enum SendMessageOptions
-    {
-        RequireReceiver,
-        DontRequireReceiver
-    }
-
     public static class Application
     {
         static string s_Persistent;
@@ -47,34 +29,6 @@ namespace UnityEngine
 
         public static string version { get; set; } = "1.0.0";
         public static string productName { get; set; } = "Game";
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-
-        public static bool isPlaying
-        {
-            get { return true; }
-        }
-
-        // Hosts only: set by Quit().
-        public static bool isQuitRequested { get; private set; }
-
-        // Hosts only: the last URL given to OpenURL.
-        public static string lastOpenedURL { get; private set; }
-
-        public static void Quit()
-        {
-            isQuitRequested = true;
-        }
-
-        public static void OpenURL(string url)
-        {
-            lastOpenedURL = url;
-        }
-
-        internal static void ResetHost()
-        {
-            isQuitRequested = false;
-            lastOpenedURL = null;
-        }
     }
 
     public static class SystemInfo

@@ -28,74 +28,24 @@ namespace UnityEngine
             return m_GameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
-        public Component GetComponent(string type)
-        {
-            return m_GameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return m_GameObject.GetComponents<T>();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return m_GameObject.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return m_GameObject.GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return m_GameObject.GetComponentInChildren(type);
+            return m_GameObject.GetComponentInChildren<T>();
         }
 
         public T[] GetComponentsInChildren<T>()
         {
-            return m_GameObject.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return m_GameObject.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return m_GameObject.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            m_GameObject.SendMessage(methodName);
+            return m_GameObject.GetComponentsInChildren<T>();
         }
 
         public void SendMessage(string methodName, object value)
         {
             m_GameObject.SendMessage(methodName, value);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            m_GameObject.SendMessage(methodName, value, options);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            m_GameObject.SendMessage(methodName, options);
         }
     }
 

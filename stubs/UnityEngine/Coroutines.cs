@@ -19,14 +19,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     // Waits while keepWaiting is true, checked once a frame.
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -44,36 +36,6 @@ namespace UnityEngine
 
         public virtual void Reset()
         {
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !m_Predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
         }
     }
 
@@ -220,14 +182,14 @@ namespace UnityEngine
             }
         }
 
-        // Whether the yielded value lets the body go on (WaitForEndOfFrame is handled by the driver).
+        // Whether the yielded value lets the body go on.
         internal bool Ready()
         {
             if (m_Wait is Coroutine c)
             {
                 return c.m_Done;
             }
-            if (m_Wait is WaitForEndOfFrame || Time.frameCount <= m_WaitFrame)
+            if (Time.frameCount <= m_WaitFrame)
             {
                 return false;
             }

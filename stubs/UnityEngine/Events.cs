@@ -6,49 +6,27 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-    public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     public abstract class UnityEventBase
     {
-        internal readonly List<Delegate> m_Listeners = new List<Delegate>();
-
-        internal void Add(Delegate d)
-        {
-            m_Listeners.Add(d);
-        }
-
-        internal void Remove(Delegate d)
-        {
-            m_Listeners.RemoveAll(x => x.Equals(d));
-        }
-
-        // Listeners run in the order they were added; one added or removed meanwhile counts next time.
-        internal Delegate[] Snapshot()
-        {
-            return m_Listeners.ToArray();
-        }
     }
 
+    // Listeners run in the order they were added.
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        readonly List<UnityAction> m_Listeners = new List<UnityAction>();
+
         public void AddListener(UnityAction call)
         {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction call)
-        {
-            Remove(call);
+            m_Listeners.Add(call);
         }
 
         public void Invoke()
         {
-            foreach (Delegate d in Snapshot())
+            foreach (UnityAction d in m_Listeners.ToArray())
             {
-                ((UnityAction)d)();
+                d();
             }
         }
     }
@@ -56,65 +34,18 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
+        readonly List<UnityAction<T0>> m_Listeners = new List<UnityAction<T0>>();
+
         public void AddListener(UnityAction<T0> call)
         {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Remove(call);
+            m_Listeners.Add(call);
         }
 
         public void Invoke(T0 arg0)
         {
-            foreach (Delegate d in Snapshot())
+            foreach (UnityAction<T0> d in m_Listeners.ToArray())
             {
-                ((UnityAction<T0>)d)(arg0);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call)
-        {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1> call)
-        {
-            Remove(call);
-        }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (Delegate d in Snapshot())
-            {
-                ((UnityAction<T0, T1>)d)(arg0, arg1);
-            }
-        }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0, T1, T2> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1, T2> call)
-        {
-            Add(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1, T2> call)
-        {
-            Remove(call);
-        }
-
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-        {
-            foreach (Delegate d in Snapshot())
-            {
-                ((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
+                d(arg0);
             }
         }
     }

@@ -22,17 +22,9 @@ namespace UnityEngine
         {
         }
 
-        public GameObject(string name) : this(name, new Type[0])
-        {
-        }
-
-        public GameObject(string name, params Type[] components) : this(name, false)
+        public GameObject(string name) : this(name, false)
         {
             PlayerLoop.Register(this);
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
         internal GameObject(string name, bool inert)
@@ -182,11 +174,6 @@ namespace UnityEngine
             {
                 return;
             }
-            if (m_Inert && m_Transform.root.gameObject.m_PrefabJson.HasValue)
-            {
-                Debug.LogError("Destroying assets is not permitted to avoid data loss.");
-                return;
-            }
             List<GameObject> nodes = Subtree();
             m_Transform.Attach(null);
             List<MonoBehaviour> behaviours = nodes.SelectMany(n => n.m_Components.OfType<MonoBehaviour>()).ToList();
@@ -227,60 +214,20 @@ namespace UnityEngine
             return m_Components.FirstOrDefault(c => !c.m_Destroyed && type.IsInstanceOfType(c));
         }
 
-        public Component GetComponent(string type)
-        {
-            return m_Components.FirstOrDefault(c => !c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type));
-        }
-
         public T[] GetComponents<T>()
         {
             return m_Components.Where(c => !c.m_Destroyed).OfType<T>().ToArray();
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
-        }
-
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
+            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentsInChildren<Component>(false).FirstOrDefault(type.IsInstanceOfType);
-        }
-
+        // Over the active objects of the subtree.
         public T[] GetComponentsInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return Subtree()
-                .Where(go => includeInactive || go.activeInHierarchy)
-                .SelectMany(go => go.GetComponents<T>())
-                .ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_Transform; !(t is null); t = t.m_Parent)
-            {
-                T found = t.gameObject.GetComponent<T>();
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
+            return Subtree().Where(go => go.activeInHierarchy).SelectMany(go => go.GetComponents<T>()).ToArray();
         }
 
         // A live active object by name, or by path "a/b/c" ("/a/b" starts at a root).
@@ -308,37 +255,17 @@ namespace UnityEngine
         }
 
         // Calls the named method (any visibility) on every behaviour that has it, as UnitySendMessage does.
-        public void SendMessage(string methodName)
-        {
-            Send(methodName, null, false, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
-        {
-            Send(methodName, value, true, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            Send(methodName, value, true, options);
-        }
-
-        public void SendMessage(string methodName, SendMessageOptions options)
-        {
-            Send(methodName, null, false, options);
-        }
-
-        void Send(string methodName, object value, bool hasValue, SendMessageOptions options)
         {
             bool received = false;
             if (!m_Destroyed && !m_Inert && activeInHierarchy)
             {
                 foreach (MonoBehaviour mb in m_Components.OfType<MonoBehaviour>().ToArray())
                 {
-                    received |= Lifecycle.Send(mb, methodName, value, hasValue);
+                    received |= Lifecycle.Send(mb, methodName, value);
                 }
             }
-            if (!received && options == SendMessageOptions.RequireReceiver)
+            if (!received)
             {
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
             }

@@ -73,23 +73,6 @@ namespace UnityEngine
             return StartCoroutine(routine, null);
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine(methodName, null);
-        }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Lifecycle.Find(GetType(), methodName, value == null ? 0 : 1);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-            return StartCoroutine((IEnumerator)m.Invoke(this, args), methodName);
-        }
-
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
             if (routine is null)
@@ -115,19 +98,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine c in PlayerLoop.s_Coroutines.Where(c => ReferenceEquals(c.m_Owner, this) && c.m_Routine == routine).ToArray())
-            {
-                c.Stop();
-            }
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            PlayerLoop.StopCoroutines(this, methodName);
-        }
-
         // Invokes: the named method (no parameters, any visibility) after a delay of game time.
         public void Invoke(string methodName, float time)
         {
@@ -139,19 +109,9 @@ namespace UnityEngine
             PlayerLoop.s_Invokes.Add(new PlayerLoop.InvokeEntry(this, methodName, Time.s_Time + time, Math.Max(repeatRate, 0f)));
         }
 
-        public void CancelInvoke()
-        {
-            PlayerLoop.CancelInvokes(this, null);
-        }
-
         public void CancelInvoke(string methodName)
         {
             PlayerLoop.CancelInvokes(this, methodName);
-        }
-
-        public bool IsInvoking()
-        {
-            return PlayerLoop.s_Invokes.Any(e => ReferenceEquals(e.owner, this) && !e.cancelled);
         }
 
         public bool IsInvoking(string methodName)
@@ -208,9 +168,9 @@ namespace UnityEngine
             return null;
         }
 
-        internal static bool Send(MonoBehaviour mb, string name, object value, bool hasValue)
+        internal static bool Send(MonoBehaviour mb, string name, object value)
         {
-            MethodInfo m = hasValue ? Find(mb.GetType(), name, 1) : null;
+            MethodInfo m = Find(mb.GetType(), name, 1);
             if (m != null)
             {
                 Invoke(mb, m, new[] { value });

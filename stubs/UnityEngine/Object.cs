@@ -73,55 +73,15 @@ namespace UnityEngine
         // Instantiate: a loaded prefab is built afresh from its description, a live object is cloned.
         public static Object Instantiate(Object original)
         {
-            return Spawn(original, null, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Spawn(original, parent, false, null, null);
-        }
-
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
-        {
-            return Spawn(original, parent, instantiateInWorldSpace, null, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Spawn(original, null, true, position, rotation);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Spawn(original, parent, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Spawn(original, null, false, null, null);
+            return Spawn(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object
         {
-            return (T)Spawn(original, parent, false, null, null);
+            return (T)Spawn(original, parent);
         }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)Spawn(original, parent, worldPositionStays, null, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)Spawn(original, null, true, position, rotation);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Spawn(original, parent, true, position, rotation);
-        }
-
-        static Object Spawn(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        static Object Spawn(Object original, Transform parent)
         {
             if (IsNull(original))
             {
@@ -142,12 +102,7 @@ namespace UnityEngine
             root.name = source.name + "(Clone)";
             if (!(parent is null))
             {
-                root.transform.SetParent(parent, worldStays);
-            }
-            if (position.HasValue)
-            {
-                root.transform.position = position.Value;
-                root.transform.rotation = rotation.Value;
+                root.transform.SetParent(parent, false);
             }
             if (parent is null || !parent.gameObject.m_Inert)
             {
@@ -172,11 +127,6 @@ namespace UnityEngine
         }
 
         public static void DestroyImmediate(Object obj)
-        {
-            DestroyNow(obj);
-        }
-
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
         {
             DestroyNow(obj);
         }

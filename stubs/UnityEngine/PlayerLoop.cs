@@ -38,7 +38,7 @@ namespace UnityEngine
         public const float defaultDeltaTime = 1f / 30f;
 
         // One frame: Time advances, pending async loads complete, then Start, Update, coroutines,
-        // invokes, LateUpdate, end-of-frame coroutines and the deferred destroys.
+        // invokes and the deferred destroys.
         public static void RunFrame(float deltaTime = defaultDeltaTime)
         {
             if (s_InFrame)
@@ -67,10 +67,8 @@ namespace UnityEngine
                     }
                 }
                 CallEach(all, "Update");
-                RunCoroutines(false);
+                RunCoroutines();
                 RunInvokes();
-                CallEach(all, "LateUpdate");
-                RunCoroutines(true);
                 RunDestroys();
             }
             finally
@@ -103,18 +101,18 @@ namespace UnityEngine
             return condition();
         }
 
-        // Runs frames until that much unscaled game time has passed.
+        // Runs frames until that much game time has passed.
         public static void RunSeconds(float seconds, float deltaTime = defaultDeltaTime)
         {
-            double end = Time.s_Unscaled + seconds;
-            while (Time.s_Unscaled < end - 1e-4)
+            double end = Time.s_Time + seconds;
+            while (Time.s_Time < end - 1e-4)
             {
                 RunFrame(deltaTime);
             }
         }
 
         // Destroys every live object at once (OnDisable/OnDestroy run), clears PlayerPrefs, Debug.logs,
-        // the Resources cache, AndroidJavaObject.calls and the Application host flags, and resets Time.
+        // the Resources cache and AndroidJavaObject.calls, and resets Time.
         public static void Reset()
         {
             s_Destroys.Clear();
@@ -136,7 +134,6 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             Resources.ClearCache();
             AndroidJavaObject.ResetHost();
-            Application.ResetHost();
             Input.mousePosition = Vector3.zero;
             lock (Debug.logs)
             {
@@ -165,7 +162,7 @@ namespace UnityEngine
             }
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (Coroutine c in s_Coroutines.ToArray())
             {
@@ -177,7 +174,7 @@ namespace UnityEngine
                 {
                     c.Stop();
                 }
-                else if (endOfFrame ? c.m_Wait is WaitForEndOfFrame : c.Ready())
+                else if (c.Ready())
                 {
                     c.Run();
                 }

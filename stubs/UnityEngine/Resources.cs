@@ -12,20 +12,9 @@ namespace UnityEngine
     // Find); a text file becomes a TextAsset; a missing Sprite/Texture/AudioClip is a blank placeholder.
     public static class Resources
     {
-        static readonly string[] s_TextExtensions = { "", ".txt", ".json", ".bytes", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt" };
+        static readonly string[] s_TextExtensions = { ".txt", ".json" };
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-        static string s_Root;
-
-        // Hosts only: where Resources paths start.
-        public static string rootPath
-        {
-            get { return s_Root ?? Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); }
-            set
-            {
-                s_Root = value;
-                ClearCache();
-            }
-        }
+        static readonly string s_Root = Path.Combine(AppContext.BaseDirectory, "Assets", "Resources");
 
         internal static void ClearCache()
         {
@@ -134,7 +123,7 @@ namespace UnityEngine
         static string Resolve(string path, string[] extensions)
         {
             string[] parts = path.Split('/');
-            string dir = rootPath;
+            string dir = s_Root;
             for (int i = 0; i < parts.Length - 1 && dir != null; i++)
             {
                 dir = Match(dir, parts[i], true);
@@ -167,15 +156,6 @@ namespace UnityEngine
             return new ResourceRequest(path, typeof(Object));
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object
-        {
-            return new ResourceRequest(path, typeof(T));
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            return new ResourceRequest(path, type);
-        }
     }
 
     public sealed class ResourceRequest : AsyncOperation

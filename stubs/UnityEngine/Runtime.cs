@@ -4,43 +4,31 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    // Game time, advanced only by PlayerLoop.RunFrame; realtimeSinceStartup is the unscaled game clock.
+    // Game time, advanced only by PlayerLoop.RunFrame.
     public static class Time
     {
         internal static double s_Time;
-        internal static double s_Unscaled;
 
         public static float time
         {
             get { return (float)s_Time; }
         }
 
-        public static float realtimeSinceStartup
-        {
-            get { return (float)s_Unscaled; }
-        }
-
         public static float deltaTime { get; private set; } = 1f / 30f;
-        public static float unscaledDeltaTime { get; private set; } = 1f / 30f;
         public static int frameCount { get; private set; }
-        public static float timeScale { get; set; } = 1f;
 
         internal static void Advance(float dt)
         {
-            unscaledDeltaTime = dt;
-            deltaTime = dt * timeScale;
-            s_Time += deltaTime;
-            s_Unscaled += dt;
+            deltaTime = dt;
+            s_Time += dt;
             frameCount++;
         }
 
         internal static void Reset()
         {
             s_Time = 0;
-            s_Unscaled = 0;
             frameCount = 0;
-            timeScale = 1f;
-            deltaTime = unscaledDeltaTime = 1f / 30f;
+            deltaTime = 1f / 30f;
         }
     }
 
@@ -54,23 +42,6 @@ namespace UnityEngine
             lock (typeof(Random))
             {
                 return min >= max ? min : s_Rng.Next(min, max);
-            }
-        }
-
-        // Both bounds are included.
-        public static float Range(float min, float max)
-        {
-            return min + value * (max - min);
-        }
-
-        public static float value
-        {
-            get
-            {
-                lock (typeof(Random))
-                {
-                    return (float)(s_Rng.Next(0, (1 << 24) + 1) / (double)(1 << 24));
-                }
             }
         }
     }
@@ -108,17 +79,7 @@ namespace UnityEngine
             Write("Log", message);
         }
 
-        public static void Log(object message, Object context)
-        {
-            Write("Log", message);
-        }
-
         public static void LogWarning(object message)
-        {
-            Write("Warning", message);
-        }
-
-        public static void LogWarning(object message, Object context)
         {
             Write("Warning", message);
         }
@@ -128,36 +89,10 @@ namespace UnityEngine
             Write("Error", message);
         }
 
-        public static void LogError(object message, Object context)
-        {
-            Write("Error", message);
-        }
-
         // The exception with its stack, as an error.
         public static void LogException(Exception exception)
         {
             Write("Error", exception);
-        }
-
-        public static void LogException(Exception exception, Object context)
-        {
-            Write("Error", exception);
-        }
-
-        public static void Assert(bool condition)
-        {
-            if (!condition)
-            {
-                Write("Error", "Assertion failed");
-            }
-        }
-
-        public static void Assert(bool condition, object message)
-        {
-            if (!condition)
-            {
-                Write("Error", "Assertion failed: " + message);
-            }
         }
     }
 
@@ -187,22 +122,12 @@ namespace UnityEngine
             return Get(key, defaultValue);
         }
 
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            return Get(key, defaultValue);
-        }
-
         public static string GetString(string key, string defaultValue = "")
         {
             return Get(key, defaultValue);
         }
 
         public static void SetInt(string key, int value)
-        {
-            Set(key, value);
-        }
-
-        public static void SetFloat(string key, float value)
         {
             Set(key, value);
         }

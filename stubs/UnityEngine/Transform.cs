@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine: Transform and RectTransform (hierarchy, sibling order, plain positions).
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
     // World values are kept simple: world position = parent world position + local position.
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_Parent;
         internal List<Transform> m_Children = new List<Transform>();
@@ -27,21 +26,10 @@ namespace UnityEngine
             set { localRotation = m_Parent is null ? value : Quaternion.Euler(value.eulerAngles - m_Parent.rotation.eulerAngles); }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Transform parent
         {
             get { return m_Parent; }
             set { SetParent(value, true); }
-        }
-
-        public Transform root
-        {
-            get { return m_Parent is null ? this : m_Parent.root; }
         }
 
         public int childCount
@@ -124,15 +112,6 @@ namespace UnityEngine
             return current;
         }
 
-        List<Transform> Siblings()
-        {
-            if (!(m_Parent is null))
-            {
-                return m_Parent.m_Children;
-            }
-            return PlayerLoop.s_Live.Where(go => go.m_Transform.m_Parent is null).Select(go => go.m_Transform).ToList();
-        }
-
         // An index past the end places the transform last.
         public void SetSiblingIndex(int index)
         {
@@ -162,10 +141,6 @@ namespace UnityEngine
             return false;
         }
 
-        public IEnumerator GetEnumerator()
-        {
-            return m_Children.ToArray().GetEnumerator();
-        }
     }
 
     public sealed class RectTransform : Transform
