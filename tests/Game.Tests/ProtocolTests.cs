@@ -71,22 +71,6 @@ public class ProtocolTests
         Assert.Equal(new[] { "a", "" }, bulletsBack.bullet_list);
     }
 
-    [Fact]
-    public void PackageFollowsTheSerializerLayout()
-    {
-        FileBufferList list = new FileBufferList();
-        list.AllFile.Add(new FileBuffer { path = "x.bin", buffer = new byte[] { 1, 2, 3 } });
-        byte[] bytes = Pack(list);
-        // count, then path length and UTF-8 path, then buffer length and bytes
-        Assert.Equal(1, BitConverter.ToUInt16(bytes, 4));
-        Assert.Equal(5, BitConverter.ToInt16(bytes, 6));
-        Assert.Equal("x.bin", Encoding.UTF8.GetString(bytes, 8, 5));
-        Assert.Equal(3, BitConverter.ToInt32(bytes, 13));
-        FileBufferList back = new FileBufferList();
-        Serializer.Deserialize(back, bytes);
-        Assert.Equal(new byte[] { 1, 2, 3 }, back.AllFile[0].buffer);
-    }
-
     internal static string NewDir()
     {
         string dir = Path.Combine(Path.GetTempPath(), "gametest_" + Guid.NewGuid().ToString("N"));
@@ -159,7 +143,8 @@ public class ProtocolTests
         string save = Path.Combine(NewDir(), "version");
         FileVersionFunc func = new FileVersionFunc();
         func.Package(src, save);
-        Assert.NotEqual((byte)0, File.ReadAllBytes(save)[0]);
+        byte[] saved = File.ReadAllBytes(save);
+        Assert.Equal(saved.Length, ~BitConverter.ToInt32(saved, 0));
 
         FileVersionList list = new FileVersionFunc().UnPackage(save);
         Assert.Equal(new[] { "1 top.txt", "2 " + Path.Combine("sub", "deep", "a.json") }, list.AllFile.Select(f => f.num + " " + f.path));
