@@ -19,14 +19,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction
-    {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
     // Waits while keepWaiting is true, checked once a frame.
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -47,36 +39,6 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !m_Predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            m_Predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return m_Predicate(); }
-        }
-    }
-
     // Done on a later frame (the frame driver completes it).
     public class AsyncOperation : YieldInstruction
     {
@@ -84,8 +46,6 @@ namespace UnityEngine
 
         public bool isDone { get; private set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
         public event Action<AsyncOperation> completed
         {
@@ -222,14 +182,14 @@ namespace UnityEngine
             }
         }
 
-        // Whether the yielded value lets the body go on (WaitForEndOfFrame is handled by the driver).
+        // Whether the yielded value lets the body go on.
         internal bool Ready()
         {
             if (m_Wait is Coroutine c)
             {
                 return c.m_Done;
             }
-            if (m_Wait is WaitForEndOfFrame || Time.frameCount <= m_WaitFrame)
+            if (Time.frameCount <= m_WaitFrame)
             {
                 return false;
             }
