@@ -22,7 +22,13 @@ public class Commons : MonoSingletion<Commons>
     }
 
     public static byte by_S_VIPLv;
+    public static List<int> ListLvM = new List<int>();//VIP各级所需的充值
+    public static byte byWitchUnlock;//购买妹纸后从哪解锁: 1-回忆界面 其他-选妹纸界面
     public static byte ByNowGirlDay = 30;//当前开放的天数, 到这天游戏结束
+    public static bool bIsGReCon;//重连中: 女孩信息只刷新数据
+    public static bool bIsPRecon;//重连中: 等女孩数据进主界面
+    public static bool isDelayToLogin;//不在重连中收到的女孩数据, 延后进入
+    public static uint uiDelayGirlId;
     public List<int> VipTime = new List<int>();//各vip等级每天可约会次数
     public bool bIsGetVip;//vip数据请求中
     public byte byChangePanel;//帮助界面返回后: 0-横版 1-竖版
@@ -36,10 +42,6 @@ public class Commons : MonoSingletion<Commons>
     public ushort ushAutoZC;//特殊事件里得到的珍藏, 自动播放
     public bool bGirlHeadChange;//当前妹纸的头像改变
     public List<GetItem> List_GetItem = new List<GetItem>();
-    public static bool bIsGReCon;//重连中: 女孩信息只刷新数据
-    public static bool bIsPRecon;//重连中: 等女孩数据进主界面
-    public static bool isDelayToLogin;//不在重连中收到的女孩数据, 延后进入
-    public static uint uiDelayGirlId;
     public GameObject SetNameObj;//起名界面
 
     //请求各vip等级每天可约会次数
@@ -78,16 +80,12 @@ public class Commons : MonoSingletion<Commons>
         ushAutoZC = id;
     }
 
-    public static List<int> ListLvM = new List<int>();//VIP各级所需的充值
-
     //VIP等级表
     public void SetLvM()
     {
         ListLvM.Clear();
         ListLvM.AddRange(new int[] { 0, 100, 500, 1000, 2000, 5000, 10000, 20000 });
     }
-
-    public static byte byWitchUnlock;//购买妹纸后从哪解锁: 1-回忆界面 其他-选妹纸界面
 
     //商店购买的物品加入显示
     public void AddBuyShowList(uint itemid, uint count)
