@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -15,6 +16,20 @@ public class BagMain : MonoBehaviour
     void Awake()
     {
         Instance = this;
+    }
+
+    //按Bag_List建格子, 一项一格
+    void Start()
+    {
+        List<ProtoLogin.Bag_Item> list = GameMain.m_RoleData.BinaryData.Bag_List;
+        for (byte i = 0; i < list.Count; i++)
+        {
+            BagItem item = (Instantiate(Resources.Load("Bag/BagItem"), Grid.transform) as GameObject).GetComponent<BagItem>();
+            item.index = i;
+            item.SetCount(list[i].count);
+            item.Equip.SetActive(list[i].equip == 1);
+            item.ValueBack.SetActive(list[i].equip == 1);
+        }
     }
 
     //显示已装备的件数

@@ -8,6 +8,12 @@ public class GirlInfo : MonoBehaviour
 {
     public Text FeelingText;
 
+    //主界面显示时刷新
+    void OnEnable()
+    {
+        UpDataUI();
+    }
+
     public void UpDataUI()
     {
         FeelingText.text = GameMain.Girl_Feeling.ToString();

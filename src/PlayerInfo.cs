@@ -8,6 +8,12 @@ public class PlayerInfo : MonoBehaviour
 {
     public Text NameText;
 
+    //主界面显示时刷新
+    void OnEnable()
+    {
+        UpDataUI();
+    }
+
     public void UpDataUI()
     {
         NameText.text = GameMain.m_RoleData.Name;

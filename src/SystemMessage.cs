@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// 系统提示框, 第一次使用时创建
 /// </summary>
@@ -8,6 +10,25 @@ public class SystemMessage : MonoSingletion<SystemMessage>
     public string strSureName;
     public DELE_VOID m_sureCallFun;
     public DELE_VOID m_cancelCallFun;
+    public GetElement mGetElement;//标题, 内容, 确定与取消的文字; 确定与取消按钮
+
+    protected override void OnAwake()
+    {
+        mGetElement = (Instantiate(Resources.Load("SystemMessage"), transform) as GameObject).GetComponent<GetElement>();
+        mGetElement.getButton(0).onClick.AddListener(() => OnClickButton(m_sureCallFun));
+        mGetElement.getButton(1).onClick.AddListener(() => OnClickButton(m_cancelCallFun));
+        gameObject.SetActive(false);
+    }
+
+    //先执行回调, 再隐藏提示框
+    private void OnClickButton(DELE_VOID callFun)
+    {
+        if (callFun != null)
+        {
+            callFun();
+        }
+        gameObject.SetActive(false);
+    }
 
     public void Set_SureButtonName(string name)
     {
@@ -20,5 +41,11 @@ public class SystemMessage : MonoSingletion<SystemMessage>
         strMessage = message;
         m_sureCallFun = sureCallFun;
         m_cancelCallFun = cancelCallFun;
+        mGetElement.getText(0).text = title;
+        mGetElement.getText(1).text = message;
+        mGetElement.getText(2).text = strSureName;
+        mGetElement.getText(3).text = cancelName;
+        mGetElement.getButton(1).gameObject.SetActive(isShowCancel);
+        gameObject.SetActive(true);
     }
 }

@@ -71,7 +71,7 @@ public class ChannelTests
             Assert.Equal((user, LoginMode.channel), (socket.Received<CTS_Login>(2, 1).channel_uid, LoginCtr.m_LoginMode));
 
             sdk.SendMessage("LoginFaile", "");
-            Assert.Equal("登录失败,请检查重试！", SystemMessage.Instance.strMessage);
+            Assert.Equal(("登录失败,请检查重试！", false), (SystemMessage.Instance.strMessage, SystemMessage.Instance.mGetElement.getButton(1).gameObject.activeSelf));
             if (plugin is DANGLEPlugin)
             {
                 ChannelMgr.Instance.Pay("6", Product_Name: "60钻石", Product_Price: "6");

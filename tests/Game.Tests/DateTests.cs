@@ -56,7 +56,6 @@ public class DateTests
         chat.OnClickNext();
         Assert.Equal(1, place.byTalkStep);
 
-        new GameObject("PhonePanel").AddComponent<PhonePanel>();
         Commons.Instance.VipTime.AddRange(new[] { 2, 3 });
         Commons.by_S_VIPLv = 1;
         GameMain.m_RoleData.BinaryData.yh_count = 2;

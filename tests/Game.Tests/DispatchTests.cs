@@ -55,13 +55,16 @@ public class DispatchTests
         PlayerLoop.Reset();
         GameMain.m_RoleData = new RoleData();
         List<Bag_Item> list = GameMain.m_RoleData.BinaryData.Bag_List;
-        list.AddRange(new[] { new Bag_Item { count = 1 }, new Bag_Item { count = 2 }, new Bag_Item { count = 1 } });
+        list.AddRange(new[] { new Bag_Item { count = 1 }, new Bag_Item { count = 2, equip = 1 }, new Bag_Item { count = 1 } });
         Open<GameMain>("Main/GameMainCamera");
         BagMain bag = Open<BagMain>("Bag/BagMain");
+        PlayerLoop.RunFrame();
+        // one cell an entry, with its index, count and equip marks
         BagItem[] items = bag.Grid.GetComponentsInChildren<BagItem>();
+        Assert.Equal(new[] { "0 1 False", "1 2 True", "2 1 False" }, items.Select(i => i.index + " " + i.CountTxt.text + " " + (i.Equip.activeSelf && i.ValueBack.activeSelf)));
 
         // use takes one off; the emptied slot goes and the items left are renumbered at once
-        bag.SelectItem = items[1];
+        items[1].OnPointerClick(null);
         bag.bSendMsg = true;
         BagHandler.STC_Use(Pack(new STC_Use { index = 1 }));
         Assert.Equal((false, 1, "1"), (bag.bSendMsg, list[1].count, items[1].CountTxt.text));
@@ -69,7 +72,7 @@ public class DispatchTests
         Assert.Equal((2, false, 1), (list.Count, items[1].gameObject.activeSelf, items[2].index));
 
         // sell likewise, renumbered a frame later, with the buy sound
-        bag.SelectItem = items[0];
+        items[0].OnPointerClick(null);
         BagHandler.STC_Sell(Pack(new STC_Sell { index = 0 }));
         Assert.Equal((1, 1), (list.Count, items[2].index));
         PlayerLoop.RunFrame();
@@ -77,7 +80,7 @@ public class DispatchTests
         Assert.Equal("buy", MainAudioSources.Instance.GetComponents<AudioSource>()[1].lastOneShot.name);
 
         // put on marks the selected item, get off the item at the index
-        bag.SelectItem = items[2];
+        items[2].OnPointerClick(null);
         BagHandler.STC_PutOn(Pack(new STC_PutOn { index = 0 }));
         Assert.Equal((1, true, true, "1"), (list[0].equip, items[2].Equip.activeSelf, items[2].ValueBack.activeSelf, bag.EquipTxt.text));
         BagHandler.STC_GetOff(Pack(new STC_GetOff { index = 0 }));

@@ -79,8 +79,7 @@ public class LoginReplyTests
         // reconnect (6) in the main: girl info only refreshes, girl data with the flag opens the main
         UIResourceLoadMgr.LoadUIPanelBeforehand("Main/GameMainCamera", "GameMainCamera", null);
         UIResourceLoadMgr.LoadUIPanelBeforehand("Main/Canvas", "Canvas", null);
-        UIResourceLoadMgr.GetUIPanel("Canvas", null);
-        TimeCount time = new GameObject("TimeCount").AddComponent<TimeCount>();
+        TimeCount time = TimeCount.Instance;
         time.AddNewWXdata();
         MainBtnsCtr.Instance.bChangeDayOut = true;
         GameMain.m_GirlBinaryData = new GirlBinaryData { GirlId = 1002 };

@@ -74,7 +74,10 @@ public class LoginTests
         Assert.True(PlayerLoop.RunUntil(() => SystemMessage.Instance.strTitle == "版本更新"));
         PlayerLoop.RunFrames(5);
         Assert.False(LoginMain.m_InitSuccess);
-        SystemMessage.Instance.m_sureCallFun();
+        GetElement box = SystemMessage.Instance.mGetElement;
+        Assert.Equal(("版本更新", "立即更新", true), (box.getText(0).text, box.getText(2).text, box.getButton(1).gameObject.activeSelf));
+        box.getButton(0).OnPointerClick(null);
+        Assert.False(box.gameObject.activeInHierarchy);
         Assert.True(PlayerLoop.RunUntil(() => LoginMain.m_InitSuccess));
         Assert.Contains(AndroidJavaObject.calls, c => c.methodName == "installAPK");
         Assert.Equal(1, PlayerPrefs.GetInt("Update"));

@@ -125,9 +125,9 @@ public class ShopMailChatTests
     {
         PlayerLoop.Reset();
         GameMain.m_RoleData = new RoleData { Gem = 5 };
-        TimeCount time = new GameObject("TimeCount").AddComponent<TimeCount>();
+        TimeCount time = Open<TimeCount>("Main/GameMainCamera");
         MicroChatTwoPanel chat = Open<MicroChatTwoPanel>("MicroChat/MicroChatTwoPanel");
-        Commons.Instance.GuideCanvasScript = new GameObject("GuideCanvas").AddComponent<GuideCanvas>();
+        Commons.Instance.CreateGuide();
         Commons.Instance.byGuideStep = (byte)GuideStep.FanWei;
         WeiHandler.STC_WeiLiao(Pack(new ProtoWei.STC_WeiLiao()));
         Assert.True(chat.MesFrameScript.WaitObj.activeSelf && chat.MesFrameScript.SendingObj.activeSelf);

@@ -45,8 +45,8 @@ public class WidgetTests
     public void HelpCanvasShowsEntriesSelectsFadesAndGoesBack()
     {
         PlayerLoop.Reset();
-        PhonePanel phone = Make<PhonePanel>();
-        MainBtnsCtr btns = Make<MainBtnsCtr>();
+        MainBtnsCtr btns = DateTests.Open<MainBtnsCtr>("Main/Canvas");
+        PhonePanel phone = PhonePanel.Instance;
         btns.gameObject.SetActive(false);
         GameObject canvas = Object.Instantiate(Resources.Load("Help/HelpCanvas")) as GameObject;
         HelpCanvas help = canvas.GetComponent<HelpCanvas>();
