@@ -47,6 +47,12 @@ public class BILIBILIPlugin : MonoSingletion<BILIBILIPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "bilibili/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, form, false, s =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(argss[0]);
         });
     }

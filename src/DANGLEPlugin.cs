@@ -55,6 +55,12 @@ public class DANGLEPlugin : MonoSingletion<DANGLEPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "dangle/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, form, false, s =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(umid);
         });
     }

@@ -195,11 +195,15 @@ public class DownLoadManager : MonoSingletion<DownLoadManager> {
                 if(mDownLoadTypeEm == DownLoadTypeEm.Video)
                 {
                     // The negated check means a video whose .mp4 is missing gets unpacked from the
-                    // cached package; one already on disk reports success at once.
+                    // cached package, or downloaded when there is none; one already on disk
+                    // reports success at once.
                     if (!CheckLocalResExist(resName, DownLoadTypeEm.Video))
                     {
-                        StartCoroutine(Decompress(tempDownLoadDataVo.resName));
-                        return;
+                        if (File.Exists(LocalCacheUrl(resName)))
+                        {
+                            StartCoroutine(Decompress(tempDownLoadDataVo.resName));
+                            return;
+                        }
                     }
                     else
                     {

@@ -30,6 +30,7 @@ public class Features : MonoBehaviour {
         WWW helpJ = new WWW(path);
         yield return helpJ;
         JsonData JsonHelp = JsonMapper.ToObject(helpJ.text);
+        helpJ.Dispose();
         for (int i = 0;i < JsonHelp.Count;i++)
         {
             HelpCont temp;

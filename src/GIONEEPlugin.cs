@@ -54,6 +54,12 @@ public class GIONEEPlugin : MonoSingletion<GIONEEPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "gionee/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, form, false, s =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(playerId);
         });
     }

@@ -45,6 +45,12 @@ public class HUAWEIPlugin : MonoSingletion<HUAWEIPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "huawei/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(retArr[1]);
         });
     }

@@ -34,6 +34,8 @@ public class HotUpdate : IDisposable {
         if (ManagerScript.Instance.www_donw.error != null)
         {
             //请检查网络情况
+            ManagerScript.Instance.www_donw.Dispose();
+            LoadObj.gameObject.SetActive(false);
             yield break;
         }
         LoadObj.gameObject.SetActive(true);
@@ -57,6 +59,7 @@ public class HotUpdate : IDisposable {
         if (game_version.error != null)
         {
             //首次安装
+            game_version.Dispose();
             yield break;
         }
 
@@ -64,6 +67,8 @@ public class HotUpdate : IDisposable {
         yield return now_version;
         if (now_version.error != null)
         {
+            game_version.Dispose();
+            now_version.Dispose();
             yield break;
         }
 

@@ -56,7 +56,6 @@ public class HttpManager
 
 	public void Http_Get_Bytes(string url, bool isSign = true, DELE_VOID_STRING succeedFunc=null, DELE_VOID_STRING errorFunc=null,int RetryCount=0,bool isEffect=true)
     {
-        RetryCount = 0;
 		if (isEffect)
 		{
             // The wait indicator allows 5 seconds per attempt, e.g. a RetryCount of 2 gives 15
@@ -83,7 +82,6 @@ public class HttpManager
     }
     public void Http_Post_Bytes(string url, WWWForm param, bool isSign = true, DELE_VOID_STRING succeedFunc = null, DELE_VOID_STRING errorFunc = null,int RetryCount=0, bool isEffect = true)
     {
-        RetryCount = 0;
         if (isEffect)
         {
             NetLinkerWaitMgr.instance.OpenWaitUI(5f * (RetryCount + 1), null);

@@ -23,7 +23,7 @@ public static class IOSPluginBridge
         try
         {
             float value = SystemInfo.batteryLevel * 100;
-            return int.Parse(value.ToString());
+            return (int)System.Math.Round(value);
         }
         catch (System.Exception ex)
         {

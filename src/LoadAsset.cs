@@ -154,13 +154,13 @@ public class LoadAsset
         }
         byte[] nbytes = new byte[maxread_byte];
         int nReadSize = 0;
-        nReadSize = rs.Read(nbytes, 0, maxread_byte);
+        nReadSize = ReadOrStop(rs, nbytes, maxread_byte);
 
         //流元素大于0则写入，并开始总的读取下载存储大小
         while (nReadSize > 0 && stop == 0)
         {
             fs.Write(nbytes, 0, nReadSize);
-            nReadSize = rs.Read(nbytes, 0, maxread_byte);
+            nReadSize = ReadOrStop(rs, nbytes, maxread_byte);
 
             //进度条
             Dic_Progress[m_LoadName].progress = (float)Math.Round((double)fs.Length / (double)(countLength + lStartPos), 2);
@@ -185,6 +185,20 @@ public class LoadAsset
         else
         {
             stop = 2;
+        }
+    }
+
+    //读取出错(断网,超时)时按读完处理, 未下完的由进度判为停止
+    int ReadOrStop(Stream rs, byte[] nbytes, int maxread_byte)
+    {
+        try
+        {
+            return rs.Read(nbytes, 0, maxread_byte);
+        }
+        catch (Exception ex)
+        {
+            LogManager.LogError("-----下载出错：" + ex + "-------:" + m_LoadName);
+            return 0;
         }
     }
 

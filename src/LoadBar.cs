@@ -16,7 +16,10 @@ public class LoadBar : MonoBehaviour
     void Start()
     {
         by_step = 0;
-        InvokeRepeating("Loading", 0f, 0.02f);
+        if (!IsInvoking("Loading"))
+        {
+            InvokeRepeating("Loading", 0f, 0.02f);
+        }
     }
 
     void OnEnable()
@@ -42,6 +45,7 @@ public class LoadBar : MonoBehaviour
     {
         mDELE_TimeOut = mDELE_VOID;
         gameObject.SetActive(true);
+        CancelInvoke("Loading");
         InvokeRepeating("Loading", 0f, 0.02f);
     }
 

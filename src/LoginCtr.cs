@@ -190,7 +190,6 @@ public class LoginCtr : MonoBehaviour
         if (m_LoginMode != LoginMode.visitor)
         {
             PlayerPrefs.SetString("loginAccount", m_Account);
-            PlayerPrefs.SetString("loginPassWord", m_Password);
         }
         PlayerPrefs.SetInt("loginMode", (int)m_LoginMode);
     }

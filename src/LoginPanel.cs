@@ -32,16 +32,17 @@ public class LoginPanel : MonoBehaviour
             mGetElement = transform.GetComponent<GetElement>();
         }
 
-        // The port field is read only when it is active, and only non-empty values are written to
-        // LoginCtr.serverport.
+        // The port field is read only when it is active, and only values that read as a number
+        // are written to LoginCtr.serverport.
         RectTransform mInput_el = mGetElement.getRectTransform(1);
         if (mInput_el.gameObject.activeSelf)
         {
             mInput_el.GetComponent<InputField>().onValueChanged.AddListener((string value) =>
             {
-                if (!string.IsNullOrEmpty(value))
+                int port;
+                if (int.TryParse(value, out port))
                 {
-                    LoginCtr.serverport = int.Parse(value);
+                    LoginCtr.serverport = port;
                 }
             });
         }

@@ -52,6 +52,12 @@ public class MEIZUPlugin : MonoSingletion<MEIZUPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "meizu/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(uid);
         });
     }

@@ -50,18 +50,21 @@ public class NetSystem: MonoBehaviour
 	}
 	void Start ()
 	{
-		// Runs the callback first and then hides the dialog, whichever button is pressed.
+		// Hides the dialog first and then runs the callback, whichever button is pressed, so a
+		// callback may open the dialog again.
 		sureBtnObj.GetComponent<Button>().onClick.AddListener(()=>{
-			if(m_sureCallFun!=null){
-				m_sureCallFun();
-			}
+			DELE_VOID callFun = m_sureCallFun;
 			netSystemObj.SetActive(false);
+			if(callFun!=null){
+				callFun();
+			}
 		});
 		cancelBtnObj.GetComponent<Button>().onClick.AddListener(()=>{
-			if(m_cancelCallFun!=null){
-				m_cancelCallFun();
-			}
+			DELE_VOID callFun = m_cancelCallFun;
 			netSystemObj.SetActive(false);
+			if(callFun!=null){
+				callFun();
+			}
 		});
 	}
 }

@@ -59,6 +59,12 @@ public class OPPOPlugin : MonoSingletion<OPPOPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "oppo/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(args_s[0]);
         });
     }

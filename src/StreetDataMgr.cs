@@ -181,17 +181,16 @@ public class StreetDataMgr : Singleton<StreetDataMgr>
                     if (!string.IsNullOrEmpty(storyEvCon))
                     {
                         MStoryEventDir = JsonMapper.ToObject<Dictionary<string, StoryEvent>>(storyEvCon);
-
-                        // callFun runs only when StoryEvent.json has text; if it is missing or
-                        // empty, callers waiting on it never continue.
-                        if (callFun != null)
-                            callFun();
                     }
                     else
                     {
                         UnityEngine.Debug.LogWarning("---------------------StoryEvent.json missing!");
                     }
                 }
+
+                // callFun runs whether or not StoryEvent.json parsed, as for RoleDressAttr.json.
+                if (callFun != null)
+                    callFun();
 
             });
 
@@ -401,6 +400,7 @@ public class StreetDataMgr : Singleton<StreetDataMgr>
             else
             {
                 PhoneNpcRoleVo mPhoneNpcRoleVo = new PhoneNpcRoleVo();
+                mPhoneNpcRoleVo.npc_id = mPhoneChatVo.npc_id;
                 // An npc first seen here starts with no new-message flag.
                 mPhoneNpcRoleVo.isNewMessage = false;
                 mPhoneNpcRoleVo.mPhoneChatVoList.Add(mPhoneChatVo);

@@ -20,14 +20,14 @@ public class SystemMessage : MonoSingletion<SystemMessage>
         gameObject.SetActive(false);
     }
 
-    //先执行回调, 再隐藏提示框
+    //先隐藏提示框, 再执行回调(回调可再次打开提示框)
     private void OnClickButton(DELE_VOID callFun)
     {
+        gameObject.SetActive(false);
         if (callFun != null)
         {
             callFun();
         }
-        gameObject.SetActive(false);
     }
 
     public void Set_SureButtonName(string name)

@@ -217,8 +217,8 @@ public class UIRoleInfo : MonoBehaviour
             }
         }
 
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gold.ToString();
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gem.ToString();
+        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gem.ToString();
+        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gold.ToString();
         mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_NAME).text = GameMain.m_RoleData.Name;
         mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_LV).text = "Lv." + Commons.by_S_VIPLv.ToString();
 

@@ -43,6 +43,12 @@ public class VIVOPlugin : MonoSingletion<VIVOPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "vivo/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(retArr[0]);
         });
     }

@@ -44,6 +44,12 @@ public class XIAOMIPlugin : MonoSingletion<XIAOMIPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "xiaomi/login/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, wf, false, (s) =>
         {
+            //签名校验未通过
+            if (int.Parse(s["code"].ToString()) != 0)
+            {
+                LoginFaile(null);
+                return;
+            }
             LoginSuccess(retArr[0]);
         });
     }

@@ -26,20 +26,21 @@ public class UISystemNotice : TTUIPage {
     }
 
     /// <summary>
-    /// The confirm button runs the callback at most once, then clears it so a repeated click before
-    /// hiding cannot trigger a second payment or action.
+    /// The confirm button clears the callback and hides the page before running it, so it runs at
+    /// most once (no second payment or action) and may close the page or open another notice.
     /// </summary>
     public override void Awake(GameObject go) {
         mGetElement = gameObject.GetComponent<GetElement>();
 
         mGetElement.getButton(0).onClick.AddListener(()=> {
 
-            if(mUISystemNoticeVo.mCallFun != null)
-            {
-                mUISystemNoticeVo.mCallFun();
-            }
+            DELE_VOID callFun = mUISystemNoticeVo.mCallFun;
             mUISystemNoticeVo.mCallFun = null;
             Hide();
+            if(callFun != null)
+            {
+                callFun();
+            }
         });
 
         EventTriggerListener.GetListener(mGetElement.getGameObject(0)).onPointerClick += delegate (GameObject o)

@@ -302,10 +302,9 @@ using ProtoDate;
                     MainBtnsCtr.Instance.DataBtnScript.ShowTip();
                     break;
                 case 100:
-                    // This entry is indexed by the heroine shown in the panel, while the cell
-                    // below is located through girlid, so both must refer to the same heroine. The
-                    // handler also assumes MemoryPanel exists.
-                    GameMain.m_RoleData.Collect_List[MemoryPanel.Instance.byNowGirlOrder].hy[stcCollect.id - 1].count++;
+                    // The entry and the cell below are both located through girlid. The handler
+                    // assumes MemoryPanel exists.
+                    GameMain.m_RoleData.Collect_List[stcCollect.girlid - 1001].hy[stcCollect.id - 1].count++;
                     MemoryPanel.Instance.bUnLockSend = false;
                     MemoryPanel.Instance.bIsLock = false;
                     MemoryPanel.Instance.MemorHuiYisScript.List_MemoryMems[

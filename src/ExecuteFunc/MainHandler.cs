@@ -225,11 +225,8 @@ namespace ExecuteFunc
                         SettingPanel.Instance.SettingHeadsScript.LastSH.DisSelect();
                     }
                     SettingPanel.Instance.SettingHeadsScript.NowSH.Select();
+                    SettingPanel.Instance.bIsSendHead = false;
                 }
-
-                // Clears the head-change wait flag outside the null check, so
-                // SettingPanel.Instance must exist here.
-                SettingPanel.Instance.bIsSendHead = false;
             }
             else
             {
@@ -245,6 +242,7 @@ namespace ExecuteFunc
                         }
                         MemoryPanel.Instance.MemoryZiPaisScript.SelectMemroyZiPaiScript.Select();
                     } 
+                    MemoryPanel.Instance.MemoryZiPaisScript.bIsUpdateHead = false;
                 }
                 // Marks the current girl's head as changed so other views can refresh it.
                 if (p.type - 1 == Commons.Instance.byGirlOrder)
@@ -252,9 +250,6 @@ namespace ExecuteFunc
                     //当前妹纸的头像改变
                     Commons.Instance.bGirlHeadChange = true;
                 }
-
-                // Also runs outside the null check on MemoryPanel.Instance.
-                MemoryPanel.Instance.MemoryZiPaisScript.bIsUpdateHead = false;
             }
         }
         #endregion

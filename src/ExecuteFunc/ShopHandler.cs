@@ -45,11 +45,9 @@ namespace ExecuteFunc
                 GameMain.m_RoleData.BinaryData.vip7_gift = 1;
                 if (VipPanel.Instance != null)
                 {
+                    VipPanel.Instance.bIsWaitGift = false;
                     if (VipPanel.Instance.byLevel == p.vip - 1)
                     {
-                        // Unlike the VIP 6 branch, the wait flag is only cleared when the panel is
-                        // on the matching level.
-                        VipPanel.Instance.bIsWaitGift = false;
                         VipPanel.Instance.SetGiftBtnGrey(VipPanel.Instance.byLevel);
                     }
                 }

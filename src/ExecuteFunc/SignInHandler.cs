@@ -22,11 +22,11 @@ namespace ExecuteFunc
             gi.id = p.id;
             gi.count = p.count;
 
-            // After the increment, counts 4 and 18 flag a guide on the sign canvas, but only once
-            // the tutorial is finished.
+            // After the increment, counts 4 and 18 flag a guide on an open sign canvas, but only
+            // once the tutorial is finished.
             if (GameMain.m_RoleData.BinaryData.SigninCount == 4 || GameMain.m_RoleData.BinaryData.SigninCount == 18)
             {
-                if (Commons.Instance.byGuideStep >= 210)//引导完成
+                if (Commons.Instance.byGuideStep >= 210 && SignCanvas.Instance != null)//引导完成
                 {
                     SignCanvas.Instance.bCreateGuild = true;
                 }

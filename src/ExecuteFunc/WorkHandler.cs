@@ -22,9 +22,8 @@ namespace ExecuteFunc
             {
                 WorkPanel.Instance.WorkMissionsScript.List_WMS[p.num - 1].OpenWork();
                 WorkPanel.Instance.WorkMissionsScript.List_WMS[p.num - 1].WorkState();
+                WorkPanel.Instance.bIsWorkBtn = false;
             }
-            // Runs outside the null check on WorkPanel.Instance.
-            WorkPanel.Instance.bIsWorkBtn = false;
         }
         #endregion
 

@@ -65,7 +65,17 @@ public class ChannelTests
             Assert.Same(ChannelMgr.Instance.transform, sdk.transform.parent);
             LoginCtr.isLogin = false;
             int n = LoginTests.Logins(socket);
-            sdk.SendMessage(plugin is DANGLEPlugin ? "LoginCheck" : "CheckLoginSign", login);
+            string method = plugin is DANGLEPlugin ? "LoginCheck" : "CheckLoginSign";
+            if (!user.StartsWith("u_"))
+            {
+                // the user is the SDK's own: a sign the server refuses logs no one in
+                web.answers[loginPath] = "{\"code\":1}";
+                sdk.SendMessage(method, login);
+                Assert.True(PlayerLoop.RunUntil(() => SystemMessage.Instance.strMessage == "登录失败,请检查重试！"), type.Name);
+                web.answers.Remove(loginPath);
+                Assert.Equal((n, false), (LoginTests.Logins(socket), LoginCtr.isLogin));
+            }
+            sdk.SendMessage(method, login);
             Assert.True(PlayerLoop.RunUntil(() => LoginTests.Logins(socket) == n + 1), type.Name);
             Posted(web, loginPath, loginField);
             Assert.Equal((user, LoginMode.channel), (socket.Received<CTS_Login>(2, 1).channel_uid, LoginCtr.m_LoginMode));

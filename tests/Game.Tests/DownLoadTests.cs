@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using GameServer;
 using ProtocolBuffer;
 using ProtocolBuffer.HotUpdate;
@@ -134,6 +137,24 @@ public class DownLoadTests
         Assert.Equal("pkg", File.ReadAllText(Application.persistentDataPath + "/SyncFolder/Memory/a.txt"));
         ManagerScript.Instance.StartCoroutine(new LoadAsset("dead").DownLoadPackage("http://127.0.0.1:" + WebServer.FreePort() + "/dead.o", "dead"));
         Assert.True(PlayerLoop.RunUntil(() => ServerRes.Instance.AlowType == 2));
+
+        // the connection drops part way: the download ends and its entry goes
+        TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
+        cut.Start();
+        Task.Run(() =>
+        {
+            while (true)
+            {
+                using Socket s = cut.AcceptSocket();
+                s.Receive(new byte[4096]);
+                s.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000000\r\nConnection: close\r\n\r\n"));
+                s.Send(new byte[300000]);
+            }
+        });
+        ManagerScript.Instance.StartCoroutine(new LoadAsset("cut").DownLoadPackage("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/cut.o", "cut"));
+        Assert.True(LoadAsset.Dic_Progress.ContainsKey("cut"));
+        Assert.True(PlayerLoop.RunUntil(() => !LoadAsset.Dic_Progress.ContainsKey("cut")));
+        cut.Stop();
     }
 
     [Fact]

@@ -1,4 +1,8 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using GameServer;
 using LitJson;
 using UnityEngine;
@@ -46,6 +50,28 @@ public class HttpTests
             Assert.True(PlayerLoop.RunUntil(() => error != null));
             Assert.Equal(web.answers["user/mails"], body);
             Assert.False(Waiting());
+
+            // no answer: sent again after 5 s, given up after 5 s more with a null error
+            TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
+            silent.Start();
+            List<Socket> tries = new List<Socket>();
+            Task.Run(() =>
+            {
+                while (true)
+                {
+                    Socket s = silent.AcceptSocket();
+                    lock (tries)
+                    {
+                        tries.Add(s);
+                    }
+                }
+            });
+            HttpManager.GetInstance().Http_Get_Bytes("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/street", false, s => body = s, s => error = s, 2);
+            PlayerLoop.RunSeconds(5.1f);
+            Assert.True(PlayerLoop.RunUntil(() => tries.Count == 2));
+            PlayerLoop.RunSeconds(5f);
+            Assert.Equal((null, 2, false), (error, tries.Count, Waiting()));
+            silent.Stop();
         }
     }
 

@@ -157,7 +157,8 @@ public class LoginTests
         Assert.Equal(("official", "13800138000", "abc123"), (login.channel, login.channel_uid, login.password));
 
         LoginCtr.SaveAccountAndPassWord();
-        Assert.Equal(("13800138000", "abc123", 2), (PlayerPrefs.GetString("loginAccount"), PlayerPrefs.GetString("loginPassWord"), PlayerPrefs.GetInt("loginMode")));
+        // the password is not kept on the device
+        Assert.Equal(("13800138000", false, 2), (PlayerPrefs.GetString("loginAccount"), PlayerPrefs.HasKey("loginPassWord"), PlayerPrefs.GetInt("loginMode")));
         PlayerPrefs.DeleteAll();
         LoginCtr.SetAccountPassword(LoginMode.visitor);
         LoginCtr.SaveAccountAndPassWord();

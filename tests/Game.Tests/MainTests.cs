@@ -86,10 +86,15 @@ public class MainTests
         MainHandler.STC_SaveNewbie(Pack(new STC_SaveNewbie { value = 66 }));
         Assert.Equal(6, Commons.Instance.byGuideStep);
 
+        // with neither head panel opened yet the heads still change
+        (SettingPanel.Instance, MemoryPanel.Instance) = (null, null);
+        MainHandler.STC_SetHead(Pack(new STC_SetHead { type = 0, id = 2 }));
+        MainHandler.STC_SetHead(Pack(new STC_SetHead { type = 1, id = 4 }));
+        Assert.Equal((2, 4), (bin.Head, GameMain.m_GirlInfo[0].Head));
         SettingPanel setting = Open<SettingPanel>("Setting/SettingPanel");
         setting.bIsSendHead = true;
         MainHandler.STC_SetHead(Pack(new STC_SetHead { type = 0, id = 3 }));
-        Assert.Equal((3, 3), (bin.Head, changes));
+        Assert.Equal((3, 4), (bin.Head, changes));
         Assert.Equal("touxiang_man_3", setting.SettingSelectHeadScript.HeadImage.texture.name);
         Assert.False(setting.bIsSendHead || setting.SettingHeadsScript.LastSH.SelectObj.activeSelf);
         Assert.True(setting.SettingHeadsScript.NowSH.SelectObj.activeSelf);

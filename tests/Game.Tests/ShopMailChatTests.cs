@@ -26,9 +26,9 @@ public class ShopMailChatTests
         Assert.Equal((7u, 3u), (Commons.Instance.List_GetItem[0].id, Commons.Instance.List_GetItem[0].count));
         Assert.NotNull(GameObject.Find("GetItemEffect(Clone)"));
 
-        // (vip, panel level) -> still waiting, button still active; VIP 6 clears the wait on any level
+        // (vip, panel level) -> still waiting, button still active; the wait clears on any level
         VipPanel vip = Open<VipPanel>("Vip/VipPanel");
-        foreach ((byte v, byte level, bool wait, bool active) in new (byte, byte, bool, bool)[] { (6, 5, false, false), (6, 6, false, true), (7, 6, false, false), (7, 5, true, true) })
+        foreach ((byte v, byte level, bool wait, bool active) in new (byte, byte, bool, bool)[] { (6, 5, false, false), (6, 6, false, true), (7, 6, false, false), (7, 5, false, true) })
         {
             (vip.byLevel, vip.bIsWaitGift, vip.GiftBtn.interactable) = (level, true, true);
             ShopHandler.STC_VipGift(Pack(new ProtoShop.STC_VipGift { vip = v }));
@@ -69,6 +69,11 @@ public class ShopMailChatTests
         PlayerLoop.Reset();
         GameMain.m_RoleData = new RoleData();
         MainBtnsCtr btns = Open<MainBtnsCtr>("Main/Canvas");
+        // the sign canvas not opened yet: the reward, count and pref still come
+        SignCanvas.Instance = null;
+        (GameMain.m_RoleData.BinaryData.SigninCount, Commons.Instance.byGuideStep) = (3, 210);
+        SignInHandler.STC_SignIn(Pack(new ProtoSignIn.STC_SignIn { id = 5, count = 2 }));
+        Assert.Equal((4u, 4, 1), (GameMain.m_RoleData.BinaryData.SigninCount, PlayerPrefs.GetInt("SignCount"), Commons.Instance.List_GetItem.Count));
         SignCanvas sign = Open<SignCanvas>("Sign/SignCanvas");
         // (count before, guide step) -> guide flagged
         foreach ((uint count, byte step, bool guide) in new (uint, byte, bool)[] { (3, 210, true), (4, 210, false), (17, 209, false), (17, 210, true) })
@@ -82,7 +87,7 @@ public class ShopMailChatTests
         }
         Assert.False(sign.SignsScript.arr_signs[5].SignedObj.activeSelf);
         Assert.Equal(1, GameMain.m_RoleData.BinaryData.SigninActivity);
-        Assert.Equal((4, 5u, 2u), (Commons.Instance.List_GetItem.Count, Commons.Instance.List_GetItem[3].id, Commons.Instance.List_GetItem[3].count));
+        Assert.Equal((5, 5u, 2u), (Commons.Instance.List_GetItem.Count, Commons.Instance.List_GetItem[3].id, Commons.Instance.List_GetItem[3].count));
         Assert.False(btns.SignBtnScript.TipObj.activeSelf);
         NoErrors();
     }

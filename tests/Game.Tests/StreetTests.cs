@@ -36,7 +36,7 @@ public class StreetTests
             GetElement el = bar.GetComponent<GetElement>();
             string T(ERoleInfoOBJ o) => el.getText((int)o).text;
             GameObject phone = el.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE);
-            Assert.Equal(("120", "30", "阿明", "Lv.2"), (T(ERoleInfoOBJ.OBJ_GEMVALUE), T(ERoleInfoOBJ.OBJ_COINVALUE), T(ERoleInfoOBJ.OBJ_NAME), T(ERoleInfoOBJ.OBJ_LV)));
+            Assert.Equal(("30", "120", "阿明", "Lv.2"), (T(ERoleInfoOBJ.OBJ_GEMVALUE), T(ERoleInfoOBJ.OBJ_COINVALUE), T(ERoleInfoOBJ.OBJ_NAME), T(ERoleInfoOBJ.OBJ_LV)));
             Assert.True(PlayerLoop.RunUntil(() => el.getGameObject((int)ERoleInfoOBJ.OBJ_NEWTIPS).activeSelf));
             Assert.Equal((2001, 1), (street.GetClothesIdByRoleID("1001"), street.GetStreetGirlInfoByID(1).girlid));
             Assert.Equal(("小雨", "1002"), (street.GetRoleDressAttrByRoleID(1002).Name, street.GetStoryEventByEventID("2").StoryDialog_RoleID));
@@ -49,7 +49,7 @@ public class StreetTests
 
             GameMain.m_RoleData.Gold = 99;
             Singleton<EventManager>.Instance.DispatchEvent(EventID.RoleInfoChange);
-            Assert.Equal("99", T(ERoleInfoOBJ.OBJ_GEMVALUE));
+            Assert.Equal("99", T(ERoleInfoOBJ.OBJ_COINVALUE));
 
             // 隐藏时不开来信; 再显示时只问trigger_events
             page.Hide();
@@ -109,7 +109,7 @@ public class StreetTests
         go.AddComponent<UIRoleInfoMain>();
         Commons.ListLvM.Clear();
         go.SetActive(true);
-        Assert.Equal("Lv.2", el.getText((int)ERoleInfoOBJ.OBJ_LV).text);
+        Assert.Equal(("30", "120", "Lv.2"), (el.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text, el.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text, el.getText((int)ERoleInfoOBJ.OBJ_LV).text));
         el.getButton((int)ERoleInfoOBJ.OBJ_GEMBTN).onClick.Invoke();
         Assert.Equal("商店功能第五天开启！", SystemMessage.Instance.strMessage);
         Assert.Null(Object.FindObjectOfType<ShopMain>());

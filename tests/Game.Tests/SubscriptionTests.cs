@@ -83,6 +83,14 @@ public class SubscriptionTests
         Assert.Equal((1, "18"), (Count(web, "dangle/pay/sign"), web.requests.Last(r => r.path == "dangle/pay/sign").form["money"]));
         Assert.False(UISubscriptionPage.IsSubscribe());
 
+        // a confirm that opens another notice leaves that one shown, with its own callback
+        int runs = 0;
+        TTUIPage.ShowPage<UISystemNotice>(new UISystemNoticeVo { mCallFun = () => TTUIPage.ShowPage<UISystemNotice>(new UISystemNoticeVo { title = "再次", mCallFun = () => runs++ }) });
+        Click(notice.getButton(0));
+        Assert.Equal(("再次", true), (notice.getText(0).text, notice.gameObject.activeSelf));
+        Click(notice.getButton(0));
+        Assert.Equal((1, false), (runs, notice.gameObject.activeSelf));
+
         // closed: a late result does not refetch
         TTUIPage.GetPage<UISubscriptionPage>().Hide();
         EventManager.Instance.DispatchEvent(EventID.SubscribeFinish);

@@ -175,7 +175,7 @@ public class WidgetTests
     }
 
     [Fact]
-    public void DialogsRunTheirCallbackThenHide()
+    public void DialogsHideThenRunTheirCallback()
     {
         PlayerLoop.Reset();
         NetSystem dlg = Make<NetSystem>();
@@ -188,19 +188,20 @@ public class WidgetTests
         dlg.m_SureText = Make<Text>();
         dlg.m_CancelText = Make<Text>();
         PlayerLoop.RunFrame();
-        bool shownInCallback = false;
-        dlg.OpenSystem("网络断开", "重连", "", () => shownInCallback = dlg.netSystemObj.activeSelf, null, false);
+        int runs = 0;
+        // a callback that opens the dialog again leaves it shown, with the new callback
+        dlg.OpenSystem("网络断开", "重连", "", () => dlg.OpenSystem("重连失败", "重试", "", () => runs++), null, false);
         Assert.Equal("重连", dlg.m_SureText.text);
         Assert.False(dlg.cancelBtnObj.activeSelf);
         sure.onClick.Invoke();
-        Assert.True(shownInCallback);
-        Assert.False(dlg.netSystemObj.activeSelf);
-        int runs = 0;
+        Assert.Equal(("重连失败", true), (dlg.m_DesText.text, dlg.netSystemObj.activeSelf));
+        sure.onClick.Invoke();
+        Assert.Equal((1, false), (runs, dlg.netSystemObj.activeSelf));
         dlg.OpenSystem("网络断开", "重连", "取消", () => runs++);
         dlg.enabled = false;
         dlg.enabled = true;
         sure.onClick.Invoke();
-        Assert.Equal(0, runs);
+        Assert.Equal(1, runs);
 
         ConfirmOrCancelTips tips = Make<ConfirmOrCancelTips>();
         tips.desText = Make<Text>();
@@ -287,8 +288,8 @@ public class WidgetTests
         Assert.Equal(3, IOSPluginBridge.getSignalStrength());
         SystemInfo.batteryLevel = 0.5f;
         Assert.Equal(50, IOSPluginBridge.GetbatteryLevelC());
-        SystemInfo.batteryLevel = 0.575f;
-        Assert.Equal(100, IOSPluginBridge.GetbatteryLevelC());
+        SystemInfo.batteryLevel = 0.573f;
+        Assert.Equal(57, IOSPluginBridge.GetbatteryLevelC());
         SystemInfo.batteryLevel = 1f;
     }
 }

@@ -70,6 +70,11 @@ public class WorkStudyTaskTests
 
         FinishedAtOnce(web, 7, 5, () => WorkHandler.STC_StartWork(Pack(new ProtoWork.STC_StartWork { num = 2, timeStamp = 2000 })), gd, 2);
         Assert.Equal(2, GameMain.m_RoleData.BinaryData.Work_Count);
+
+        // the work panel not opened yet: the work still opens
+        WorkPanel.Instance = null;
+        WorkHandler.STC_OpenWork(Pack(new ProtoWork.STC_OpenWork { num = 1 }));
+        Assert.Equal(1, GameMain.m_RoleData.BinaryData.Work_List.Last().worknum);
     }
 
     [Fact]

@@ -25,7 +25,7 @@ namespace ProtocolBuffer.HotUpdate
             }
             if (root)
             {
-                PathRoot = path;
+                PathRoot = path.TrimEnd('/', '\\');
             }
             string[] folders = Directory.GetDirectories(path, "*", SearchOption.TopDirectoryOnly);
             for (int i = 0; i < folders.Length; i++)
@@ -72,7 +72,7 @@ namespace ProtocolBuffer.HotUpdate
         //通过清单列表进行打包
         public void Package(List<string> FileList, string savepath, string path)
         {
-            PathRoot = path;
+            PathRoot = path.TrimEnd('/', '\\');
             FileBufferList BufferList = new FileBufferList();
             foreach (string mFile in FileList)
             {

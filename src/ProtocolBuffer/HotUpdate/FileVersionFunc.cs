@@ -41,6 +41,7 @@ namespace ProtocolBuffer.HotUpdate
             catch (Exception ex)
             {
                 Console.WriteLine(ex);
+                throw;
             }
 
             return result;
@@ -77,7 +78,7 @@ namespace ProtocolBuffer.HotUpdate
             if (!Directory.Exists(path)) return;
 
             if (root)
-                PathRoot = path;
+                PathRoot = path.TrimEnd('/', '\\');
 
             string[] files = Directory.GetFiles(path);
             foreach (string str in files)
