@@ -123,8 +123,8 @@ namespace GameServer
             ctx.Response.StatusCode = text == null ? 404 : 200;
             byte[] bytes = Encoding.UTF8.GetBytes(text ?? "");
             ctx.Response.ContentType = "application/json; charset=utf-8";
-            ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
-            ctx.Response.Close();
+            // headers and body in one send: no wait on the client's delayed ACK
+            ctx.Response.Close(bytes, false);
         }
 
         // The sign a channel's server makes: MD5 of the posted fields sorted by name, "k=v&k=v".

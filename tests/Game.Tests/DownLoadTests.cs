@@ -141,7 +141,7 @@ public class DownLoadTests
         // the connection drops part way: the download ends and its entry goes
         TcpListener cut = new TcpListener(IPAddress.Loopback, 0);
         cut.Start();
-        Task.Run(() =>
+        Task.Factory.StartNew(() =>
         {
             while (true)
             {
@@ -150,7 +150,7 @@ public class DownLoadTests
                 s.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000000\r\nConnection: close\r\n\r\n"));
                 s.Send(new byte[300000]);
             }
-        });
+        }, TaskCreationOptions.LongRunning);
         ManagerScript.Instance.StartCoroutine(new LoadAsset("cut").DownLoadPackage("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/cut.o", "cut"));
         Assert.True(LoadAsset.Dic_Progress.ContainsKey("cut"));
         Assert.True(PlayerLoop.RunUntil(() => !LoadAsset.Dic_Progress.ContainsKey("cut")));

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading.Tasks;
 using GameServer;
 using LitJson;
 using UnityEngine;
@@ -55,22 +54,20 @@ public class HttpTests
             TcpListener silent = new TcpListener(IPAddress.Loopback, 0);
             silent.Start();
             List<Socket> tries = new List<Socket>();
-            Task.Run(() =>
+            int Tries()
             {
-                while (true)
+                while (silent.Pending())
                 {
-                    Socket s = silent.AcceptSocket();
-                    lock (tries)
-                    {
-                        tries.Add(s);
-                    }
+                    tries.Add(silent.AcceptSocket());
                 }
-            });
+                return tries.Count;
+            }
             HttpManager.GetInstance().Http_Get_Bytes("http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/street", false, s => body = s, s => error = s, 2);
-            PlayerLoop.RunSeconds(5.1f);
-            Assert.True(PlayerLoop.RunUntil(() => tries.Count == 2));
+            Assert.True(PlayerLoop.RunUntil(() => Tries() == 1));
             PlayerLoop.RunSeconds(5f);
-            Assert.Equal((null, 2, false), (error, tries.Count, Waiting()));
+            Assert.True(PlayerLoop.RunUntil(() => Tries() == 2));
+            PlayerLoop.RunSeconds(5f);
+            Assert.Equal((null, 2, false), (error, Tries(), Waiting()));
             silent.Stop();
         }
     }
