@@ -148,7 +148,7 @@ public class DownLoadTests
                 using Socket s = cut.AcceptSocket();
                 s.Receive(new byte[4096]);
                 s.Send(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 1000000\r\nConnection: close\r\n\r\n"));
-                s.Send(new byte[300000]);
+                s.Send(new byte[1000]);
             }
         }, TaskCreationOptions.LongRunning);
         ManagerScript.Instance.StartCoroutine(new LoadAsset("cut").DownLoadPackage("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port + "/cut.o", "cut"));
