@@ -176,7 +176,7 @@ public class LoginCtr : MonoBehaviour
                 request.version = CurrentBundleVersion.bundle;
                 request.password = string.Empty;
             }
-            ManagerScript.Instance.m_ClientNetwork.Send(request, 2, 1, false);
+            ManagerScript.Instance.m_ClientNetwork.Send(request, (int)Network_Cmd.Login, (int)Network_Login.CTS_Login_Request, false);
         }
         else//登录失败提示
         {

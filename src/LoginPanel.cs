@@ -139,7 +139,7 @@ public class LoginPanel : MonoBehaviour
             mCTS_Login.password = string.Empty;
         }
 
-        ManagerScript.Instance.m_ClientNetwork.Send(mCTS_Login, 2, 1, false);
+        ManagerScript.Instance.m_ClientNetwork.Send(mCTS_Login, (int)Network_Cmd.Login, (int)Network_Login.CTS_Login_Request, false);
     }
 
     private void OnDestroy()

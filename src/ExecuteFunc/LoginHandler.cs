@@ -41,7 +41,7 @@ namespace ExecuteFunc
                 UIResourceLoadMgr.DestroyUIPanel("LoginCamera", null);
                 Commons.Instance.CreateGirlPanel();
                 ProtoLogin.CTS_GirlInfo _GirlInfo = new CTS_GirlInfo();
-                ManagerScript.Instance.m_ClientNetwork.Send(_GirlInfo, 2, 4);
+                ManagerScript.Instance.m_ClientNetwork.Send(_GirlInfo, (int)Network_Cmd.Login, (int)Network_Login.CTS_GirlInfo);
 
                 // The casts to int truncate uid and ticket if they exceed the int range.
                 PlayerPrefs.SetInt("uid", (int)_login.uid);
@@ -60,11 +60,11 @@ namespace ExecuteFunc
             else if (_login.type == 6 || _login.type == 7)
             {
                 ProtoLogin.CTS_GirlInfo _GirlInfo = new CTS_GirlInfo();
-                ManagerScript.Instance.m_ClientNetwork.Send(_GirlInfo, 2, 4);
+                ManagerScript.Instance.m_ClientNetwork.Send(_GirlInfo, (int)Network_Cmd.Login, (int)Network_Login.CTS_GirlInfo);
 
                 ProtoLogin.CTS_PlayerInfo _PlayerInfo = new CTS_PlayerInfo();
                 _PlayerInfo.girlid = GameMain.m_GirlBinaryData.GirlId;
-                ManagerScript.Instance.m_ClientNetwork.Send(_PlayerInfo, 2, 6);
+                ManagerScript.Instance.m_ClientNetwork.Send(_PlayerInfo, (int)Network_Cmd.Login, (int)Network_Login.CTS_PlayerInfo);
 
                 if (MainBtnsCtr.Instance != null)
                 {
@@ -142,7 +142,7 @@ namespace ExecuteFunc
                     ProtoMain.CTS_SaveNewbie _SaveNewbie = new ProtoMain.CTS_SaveNewbie();
                     _SaveNewbie.value = 23;
                     // Step 23 is saved to the server so the guide advance survives a relog.
-                    ManagerScript.Instance.m_ClientNetwork.Send(_SaveNewbie, 3, 16);
+                    ManagerScript.Instance.m_ClientNetwork.Send(_SaveNewbie, (int)Network_Cmd.Main, (int)Network_Main.CTS_SaveNewbie);
                 }
             }
             if (GirlPanel.Instance != null)

@@ -28,8 +28,7 @@ namespace ExecuteFunc
                 ProtoStudy.CTS_FilishStudy cf = new ProtoStudy.CTS_FilishStudy();
                 cf.type = 2;
                 cf.num = p.num;
-                // 8 and 3 are the message ids used for finishing a study.
-                ManagerScript.Instance.m_ClientNetwork.Send(cf, 8, 3);
+                ManagerScript.Instance.m_ClientNetwork.Send(cf, (int)Network_Cmd.Study, (int)Network_Study.CTS_FilishStudy);
             }
 
             if (StudyPanel.Instance.gameObject.activeSelf)

@@ -21,8 +21,8 @@ namespace ExecuteFunc
                 ProtoTask.CTS_FilishTask ct = new ProtoTask.CTS_FilishTask();
                 ct.type = 2;
                 ct.num = p.num;
-                // 9 and 3 are the message ids for finishing a task; subscribers finish it at once.
-                ManagerScript.Instance.m_ClientNetwork.Send(ct, 9, 3);
+                // Subscribers finish a task at once.
+                ManagerScript.Instance.m_ClientNetwork.Send(ct, (int)Network_Cmd.Task, (int)Network_Task.CTS_FilishTask);
             }
 
             if (MissionPanel.Instance.gameObject.activeSelf)

@@ -50,8 +50,8 @@ namespace ExecuteFunc
                 ProtoWork.CTS_FilishWork cf = new ProtoWork.CTS_FilishWork();
                 cf.type = 2;
                 cf.num = p.num;
-                // 7 and 5 are the message ids for finishing work; subscribers finish it at once.
-                ManagerScript.Instance.m_ClientNetwork.Send(cf, 7, 5);
+                // Subscribers finish work at once.
+                ManagerScript.Instance.m_ClientNetwork.Send(cf, (int)Network_Cmd.Work, (int)Network_Work.CTS_FilishWork);
             }
 
             for (int i = 0; i < WorkPanel.Instance.WorkMissionsScript.List_WMS.Count; i++)
