@@ -18,7 +18,7 @@ namespace ProtoBag
         /// </summary>
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref this.index);
+            ar.Serialize(ref this.index);
         }
 
     }
@@ -32,7 +32,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref this.index);
+            ar.Serialize(ref this.index);
         }
 
     }
@@ -46,7 +46,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref this.index);
+            ar.Serialize(ref this.index);
         }
 
     }
@@ -60,7 +60,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref this.index);
+            ar.Serialize(ref this.index);
         }
     }
 
@@ -73,7 +73,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref index);
+            ar.Serialize(ref index);
         }
     }
 
@@ -86,7 +86,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref index);
+            ar.Serialize(ref index);
         }
     }
 
@@ -99,7 +99,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref index);
+            ar.Serialize(ref index);
         }
     }
 
@@ -112,7 +112,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref index);
+            ar.Serialize(ref index);
         }
     }
 
@@ -128,7 +128,7 @@ namespace ProtoBag
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref itemid);
+            ar.Serialize(ref itemid);
         }
     }
 }

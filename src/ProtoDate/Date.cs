@@ -16,8 +16,8 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref placid);
+            ar.Serialize(ref type);
+            ar.Serialize(ref placid);
         }
     }
 
@@ -30,7 +30,7 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref result);
+            ar.Serialize(ref result);
         }
 
     }
@@ -45,7 +45,7 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref placeid);
+            ar.Serialize(ref placeid);
         }
 
     }
@@ -63,8 +63,8 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref placeid);
-            ar.DoSomething(ref path);
+            ar.Serialize(ref placeid);
+            ar.Serialize(ref path);
         }
     }
 
@@ -78,8 +78,8 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref num);
+            ar.Serialize(ref type);
+            ar.Serialize(ref num);
         }
 
     }
@@ -93,7 +93,7 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
+            ar.Serialize(ref type);
         }
 
     }
@@ -112,9 +112,9 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref girlid);
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref id);
+            ar.Serialize(ref girlid);
+            ar.Serialize(ref type);
+            ar.Serialize(ref id);
         }
 
     }

@@ -15,8 +15,8 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref placeid);
-            ar.DoSomething(ref id);
+            ar.Serialize(ref placeid);
+            ar.Serialize(ref id);
         }
     }
 }

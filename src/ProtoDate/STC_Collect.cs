@@ -17,10 +17,10 @@ namespace ProtoDate
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref girlid);
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref id);
-            ar.DoSomething(ref value);
+            ar.Serialize(ref girlid);
+            ar.Serialize(ref type);
+            ar.Serialize(ref id);
+            ar.Serialize(ref value);
         }
     }
 }

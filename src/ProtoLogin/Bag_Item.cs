@@ -15,8 +15,8 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref count);
-            ar.DoSomething(ref equip);
+            ar.Serialize(ref count);
+            ar.Serialize(ref equip);
         }
     }
 }

@@ -20,12 +20,12 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref uid);
-            ar.DoSomething(ref ticket);
-            ar.DoSomething(ref channel);
-            ar.DoSomething(ref channel_uid);
-            ar.DoSomething(ref password);
-            ar.DoSomething(ref version);
+            ar.Serialize(ref uid);
+            ar.Serialize(ref ticket);
+            ar.Serialize(ref channel);
+            ar.Serialize(ref channel_uid);
+            ar.Serialize(ref password);
+            ar.Serialize(ref version);
         }
     }
 }

@@ -20,12 +20,12 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(hy);
-            ar.DoSomething(yy);
-            ar.DoSomething(xz);
-            ar.DoSomething(zp);
-            ar.DoSomething(zc);
-            ar.DoSomething(zl);
+            ar.Serialize(hy);
+            ar.Serialize(yy);
+            ar.Serialize(xz);
+            ar.Serialize(zp);
+            ar.Serialize(zc);
+            ar.Serialize(zl);
         }
     }
 }

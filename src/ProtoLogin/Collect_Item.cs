@@ -16,9 +16,9 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref id);
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref count);
+            ar.Serialize(ref id);
+            ar.Serialize(ref type);
+            ar.Serialize(ref count);
         }
     }
 }

@@ -16,8 +16,8 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref worknum);
-            ar.DoSomething(ref starttime);
+            ar.Serialize(ref worknum);
+            ar.Serialize(ref starttime);
         }
     }
 }

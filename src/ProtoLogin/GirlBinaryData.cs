@@ -22,16 +22,16 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref GirlId);
-            ar.DoSomething(ref Girl_Feeling);
+            ar.Serialize(ref GirlId);
+            ar.Serialize(ref Girl_Feeling);
             byte path = (byte)Girl_Path;
-            ar.DoSomething(ref path);
+            ar.Serialize(ref path);
             Girl_Path = (PathType)path;
-            ar.DoSomething(ref Girl_Progress);
-            ar.DoSomething(Girl_pylist);
-            ar.DoSomething(Girl1_wxlist);
-            ar.DoSomething(PassTime);
-            ar.DoSomething(TaskData);
+            ar.Serialize(ref Girl_Progress);
+            ar.Serialize(Girl_pylist);
+            ar.Serialize(Girl1_wxlist);
+            ar.Serialize(PassTime);
+            ar.Serialize(TaskData);
         }
     }
 }

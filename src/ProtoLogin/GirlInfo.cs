@@ -19,12 +19,12 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref Head);
-            ar.DoSomething(ref Day);
-            ar.DoSomething(ref Collect);
-            ar.DoSomething(ref Activity);
-            ar.DoSomething(ref Lock);
-            ar.DoSomething(ref Girl_Feeling);
+            ar.Serialize(ref Head);
+            ar.Serialize(ref Day);
+            ar.Serialize(ref Collect);
+            ar.Serialize(ref Activity);
+            ar.Serialize(ref Lock);
+            ar.Serialize(ref Girl_Feeling);
         }
     }
 }

@@ -17,10 +17,10 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref day);
-            ar.DoSomething(ref choose);
-            ar.DoSomething(ref good);
-            ar.DoSomething(ref path);
+            ar.Serialize(ref day);
+            ar.Serialize(ref choose);
+            ar.Serialize(ref good);
+            ar.Serialize(ref path);
         }
     }
 }

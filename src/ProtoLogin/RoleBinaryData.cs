@@ -38,30 +38,30 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref Head);
-            ar.DoSomething(ref Money);
-            ar.DoSomething(ref gift_count);
-            ar.DoSomething(ref yh_count);
-            ar.DoSomething(ref wh_value);
-            ar.DoSomething(ref ys_value);
-            ar.DoSomething(ref tn_value);
-            ar.DoSomething(ref rz_value);
-            ar.DoSomething(Bag_List);
-            ar.DoSomething(Work_List);
-            ar.DoSomething(ref Work_Count);
-            ar.DoSomething(StudyData);
-            ar.DoSomething(ref ds_add);
-            ar.DoSomething(ref zf_add);
-            ar.DoSomething(ref wg_add);
-            ar.DoSomething(ref hc_add);
-            ar.DoSomething(ref hylg_add);
-            ar.DoSomething(ref yy_add);
-            ar.DoSomething(ref dl_add);
-            ar.DoSomething(ref yh_add);
-            ar.DoSomething(ref vip6_gift);
-            ar.DoSomething(ref vip7_gift);
-            ar.DoSomething(ref SigninActivity);
-            ar.DoSomething(ref SigninCount);
+            ar.Serialize(ref Head);
+            ar.Serialize(ref Money);
+            ar.Serialize(ref gift_count);
+            ar.Serialize(ref yh_count);
+            ar.Serialize(ref wh_value);
+            ar.Serialize(ref ys_value);
+            ar.Serialize(ref tn_value);
+            ar.Serialize(ref rz_value);
+            ar.Serialize(Bag_List);
+            ar.Serialize(Work_List);
+            ar.Serialize(ref Work_Count);
+            ar.Serialize(StudyData);
+            ar.Serialize(ref ds_add);
+            ar.Serialize(ref zf_add);
+            ar.Serialize(ref wg_add);
+            ar.Serialize(ref hc_add);
+            ar.Serialize(ref hylg_add);
+            ar.Serialize(ref yy_add);
+            ar.Serialize(ref dl_add);
+            ar.Serialize(ref yh_add);
+            ar.Serialize(ref vip6_gift);
+            ar.Serialize(ref vip7_gift);
+            ar.Serialize(ref SigninActivity);
+            ar.Serialize(ref SigninCount);
         }
     }
 }

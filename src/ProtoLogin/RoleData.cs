@@ -26,15 +26,15 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref Uid);
-            ar.DoSomething(ref Name);
-            ar.DoSomething(ref Gold);
-            ar.DoSomething(ref Gem);
-            ar.DoSomething(Shop_List);
-            ar.DoSomething(Collect_List);
-            ar.DoSomething(BinaryData);
-            ar.DoSomething(ref Update_Gift);
-            ar.DoSomething(ref StudyCount);
+            ar.Serialize(ref Uid);
+            ar.Serialize(ref Name);
+            ar.Serialize(ref Gold);
+            ar.Serialize(ref Gem);
+            ar.Serialize(Shop_List);
+            ar.Serialize(Collect_List);
+            ar.Serialize(BinaryData);
+            ar.Serialize(ref Update_Gift);
+            ar.Serialize(ref StudyCount);
         }
     }
 }

@@ -17,9 +17,9 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(GirlInfo_List);
-            ar.DoSomething(ref Newbie);
-            ar.DoSomething(ref UserNameBool);
+            ar.Serialize(GirlInfo_List);
+            ar.Serialize(ref Newbie);
+            ar.Serialize(ref UserNameBool);
         }
     }
 }

@@ -18,10 +18,10 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref uid);
-            ar.DoSomething(ref ticket);
-            ar.DoSomething(ref encrypt);
+            ar.Serialize(ref type);
+            ar.Serialize(ref uid);
+            ar.Serialize(ref ticket);
+            ar.Serialize(ref encrypt);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ProtoLogin
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref name);
+            ar.Serialize(ref name);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ProtoMail
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref index);
+            ar.Serialize(ref index);
         }
     }
 }

@@ -16,8 +16,8 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref video_time_before);
-            ar.DoSomething(bullet_list);
+            ar.Serialize(ref video_time_before);
+            ar.Serialize(bullet_list);
         }
     }
 }

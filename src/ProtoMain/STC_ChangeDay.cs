@@ -15,8 +15,8 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref passtime);
-            ar.DoSomething(ref path);
+            ar.Serialize(ref passtime);
+            ar.Serialize(ref path);
         }
     }
 }

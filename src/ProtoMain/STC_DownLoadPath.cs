@@ -16,9 +16,9 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref name);
-            ar.DoSomething(ref path);
+            ar.Serialize(ref type);
+            ar.Serialize(ref name);
+            ar.Serialize(ref path);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref gift_count);
+            ar.Serialize(ref gift_count);
         }
     }
 }

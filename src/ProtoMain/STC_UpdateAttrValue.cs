@@ -15,8 +15,8 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref value);
+            ar.Serialize(ref type);
+            ar.Serialize(ref value);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(Bag_List);
+            ar.Serialize(Bag_List);
         }
     }
 }

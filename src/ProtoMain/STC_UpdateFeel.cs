@@ -15,8 +15,8 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref Girlid);
-            ar.DoSomething(ref Feel);
+            ar.Serialize(ref Girlid);
+            ar.Serialize(ref Feel);
         }
     }
 }

@@ -14,7 +14,7 @@ namespace ProtoMain
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref money);
+            ar.Serialize(ref money);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace ProtoShop
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref itemid);
-            ar.DoSomething(ref orderid);
+            ar.Serialize(ref itemid);
+            ar.Serialize(ref orderid);
         }
     }
 }

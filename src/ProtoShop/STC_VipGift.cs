@@ -14,7 +14,7 @@ namespace ProtoShop
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref vip);
+            ar.Serialize(ref vip);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace ProtoSignIn
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref id);
-            ar.DoSomething(ref count);
+            ar.Serialize(ref id);
+            ar.Serialize(ref count);
         }
     }
 }

@@ -19,12 +19,12 @@ namespace ProtoStudy
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
-            ar.DoSomething(ref value);
-            ar.DoSomething(ref type1);
-            ar.DoSomething(ref value1);
-            ar.DoSomething(ref type2);
-            ar.DoSomething(ref value2);
+            ar.Serialize(ref num);
+            ar.Serialize(ref value);
+            ar.Serialize(ref type1);
+            ar.Serialize(ref value1);
+            ar.Serialize(ref type2);
+            ar.Serialize(ref value2);
         }
     }
 }

@@ -16,9 +16,9 @@ namespace ProtoTask
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
-            ar.DoSomething(ref type);
-            ar.DoSomething(ref timestamp);
+            ar.Serialize(ref num);
+            ar.Serialize(ref type);
+            ar.Serialize(ref timestamp);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace ProtoWork
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
-            ar.DoSomething(ref type);
+            ar.Serialize(ref num);
+            ar.Serialize(ref type);
         }
     }
 }

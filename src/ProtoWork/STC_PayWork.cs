@@ -14,7 +14,7 @@ namespace ProtoWork
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
+            ar.Serialize(ref num);
         }
     }
 }

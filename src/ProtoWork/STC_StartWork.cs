@@ -15,8 +15,8 @@ namespace ProtoWork
         }
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
-            ar.DoSomething(ref timeStamp);
+            ar.Serialize(ref num);
+            ar.Serialize(ref timeStamp);
         }
     }
 }

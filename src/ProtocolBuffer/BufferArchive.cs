@@ -36,30 +36,30 @@ namespace ProtocolBuffer
             return bytes;
         }
 
-        public void DoSomething(ref byte value) { value = Exchange(new byte[] { value })[0]; }
-        public void DoSomething(ref short value) { value = BitConverter.ToInt16(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref ushort value) { value = BitConverter.ToUInt16(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref int value) { value = BitConverter.ToInt32(Exchange(BitConverter.GetBytes(value)), 0); }
-        public void DoSomething(ref uint value) { value = BitConverter.ToUInt32(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void Serialize(ref byte value) { value = Exchange(new byte[] { value })[0]; }
+        public void Serialize(ref short value) { value = BitConverter.ToInt16(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void Serialize(ref ushort value) { value = BitConverter.ToUInt16(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void Serialize(ref int value) { value = BitConverter.ToInt32(Exchange(BitConverter.GetBytes(value)), 0); }
+        public void Serialize(ref uint value) { value = BitConverter.ToUInt32(Exchange(BitConverter.GetBytes(value)), 0); }
 
-        public void DoSomething(ref string value)
+        public void Serialize(ref string value)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(value ?? string.Empty);
             short len = (short)bytes.Length;
-            DoSomething(ref len);
+            Serialize(ref len);
             value = Encoding.UTF8.GetString(Exchange(m_bIsReading ? new byte[len] : bytes));
         }
 
-        public void DoSomething(IExtensible value)
+        public void Serialize(IExtensible value)
         {
             value.Serialize(this);
         }
 
         //列表: UInt16个数, 然后逐项
-        private void DoList<T>(List<T> list, Func<T, T> exchange)
+        private void SerializeList<T>(List<T> list, Func<T, T> exchange)
         {
             ushort len_t = (ushort)list.Count;
-            DoSomething(ref len_t);
+            Serialize(ref len_t);
             for (int i = 0; i < len_t; i++)
             {
                 if (m_bIsReading)
@@ -73,14 +73,14 @@ namespace ProtocolBuffer
             }
         }
 
-        public void DoSomething<T>(List<T> value) where T : class, IExtensible, new()
+        public void Serialize<T>(List<T> value) where T : class, IExtensible, new()
         {
-            DoList(value, delegate (T item) { item = item ?? new T(); item.Serialize(this); return item; });
+            SerializeList(value, delegate (T item) { item = item ?? new T(); item.Serialize(this); return item; });
         }
 
-        public void DoSomething(List<byte> value) { DoList(value, delegate (byte item) { DoSomething(ref item); return item; }); }
-        public void DoSomething(List<ushort> value) { DoList(value, delegate (ushort item) { DoSomething(ref item); return item; }); }
-        public void DoSomething(List<int> value) { DoList(value, delegate (int item) { DoSomething(ref item); return item; }); }
-        public void DoSomething(List<string> value) { DoList(value, delegate (string item) { DoSomething(ref item); return item; }); }
+        public void Serialize(List<byte> value) { SerializeList(value, delegate (byte item) { Serialize(ref item); return item; }); }
+        public void Serialize(List<ushort> value) { SerializeList(value, delegate (ushort item) { Serialize(ref item); return item; }); }
+        public void Serialize(List<int> value) { SerializeList(value, delegate (int item) { Serialize(ref item); return item; }); }
+        public void Serialize(List<string> value) { SerializeList(value, delegate (string item) { Serialize(ref item); return item; }); }
     }
 }

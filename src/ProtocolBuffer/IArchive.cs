@@ -7,16 +7,16 @@ namespace ProtocolBuffer
     /// </summary>
     public interface IArchive
     {
-        void DoSomething(ref byte value);
-        void DoSomething(ref ushort value);
-        void DoSomething(ref int value);
-        void DoSomething(ref uint value);
-        void DoSomething(ref string value);
-        void DoSomething(IExtensible value);
-        void DoSomething<T>(List<T> value) where T : class, IExtensible, new();
-        void DoSomething(List<byte> value);
-        void DoSomething(List<ushort> value);
-        void DoSomething(List<int> value);
-        void DoSomething(List<string> value);
+        void Serialize(ref byte value);
+        void Serialize(ref ushort value);
+        void Serialize(ref int value);
+        void Serialize(ref uint value);
+        void Serialize(ref string value);
+        void Serialize(IExtensible value);
+        void Serialize<T>(List<T> value) where T : class, IExtensible, new();
+        void Serialize(List<byte> value);
+        void Serialize(List<ushort> value);
+        void Serialize(List<int> value);
+        void Serialize(List<string> value);
     }
 }

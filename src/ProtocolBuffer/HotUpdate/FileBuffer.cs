@@ -13,24 +13,24 @@ namespace ProtocolBuffer.HotUpdate
 
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref path);
+            ar.Serialize(ref path);
             if (buffer != null)
             {
                 int len_t = buffer.Length;
-                ar.DoSomething(ref len_t);
+                ar.Serialize(ref len_t);
                 for (int i = 0; i < buffer.Length; i++)
                 {
-                    ar.DoSomething(ref buffer[i]);
+                    ar.Serialize(ref buffer[i]);
                 }
             }
             else
             {
                 int len_t = 0;
-                ar.DoSomething(ref len_t);
+                ar.Serialize(ref len_t);
                 buffer = new byte[len_t];
                 for (int i = 0; i < len_t; i++)
                 {
-                    ar.DoSomething(ref buffer[i]);
+                    ar.Serialize(ref buffer[i]);
                 }
             }
         }

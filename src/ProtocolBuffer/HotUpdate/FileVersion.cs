@@ -10,9 +10,9 @@ namespace ProtocolBuffer.HotUpdate
 
         public void Serialize(IArchive ar)
         {
-            ar.DoSomething(ref num);
-            ar.DoSomething(ref path);
-            ar.DoSomething(ref md5);
+            ar.Serialize(ref num);
+            ar.Serialize(ref path);
+            ar.Serialize(ref md5);
         }
     }
 }

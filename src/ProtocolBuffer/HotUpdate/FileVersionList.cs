@@ -12,20 +12,20 @@ namespace ProtocolBuffer.HotUpdate
             if (AllFile.Count != 0)
             {
                 ushort len_t = (ushort)AllFile.Count;
-                ar.DoSomething(ref len_t);
+                ar.Serialize(ref len_t);
                 for (int i = 0; i < len_t; i++)
                 {
-                    ar.DoSomething(AllFile[i]);
+                    ar.Serialize(AllFile[i]);
                 }
             }
             else
             {
                 ushort len_t = 0;
-                ar.DoSomething(ref len_t);
+                ar.Serialize(ref len_t);
                 for (int i = 0; i < len_t; i++)
                 {
                     FileVersion FOption = new FileVersion();
-                    ar.DoSomething(FOption);
+                    ar.Serialize(FOption);
                     AllFile.Add(FOption);
                 }
             }
