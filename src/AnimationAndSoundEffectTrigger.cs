@@ -3,28 +3,28 @@ using UnityEngine.EventSystems;
 
 public class AnimationAndSoundEffectTrigger : MonoBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler
 {
-	private Animator _animation;
+	private Animator _animator;
 	public eButtons _eButtons;
 	
 	void Awake()
 	{
-		_animation = GetComponent<Animator>();
+		_animator = GetComponent<Animator>();
 	}
 	
 	public void OnPointerDown(PointerEventData eventData)
 	{
 		// The Animator is optional; a missing or destroyed one tests false here.
-		if (_animation)
+		if (_animator)
 		{
-			_animation.Play("Pressed");
+			_animator.Play("Pressed");
 		}
 	}
 
 	public void OnPointerUp(PointerEventData eventData)
 	{
-		if(_animation)
+		if(_animator)
 		{
-			_animation.Play("Normal");
+			_animator.Play("Normal");
 		}
 	}
 	public void Click()

@@ -342,13 +342,13 @@ public class DownLoadManager : MonoSingletion<DownLoadManager> {
         }
         // The whole local map is rewritten on every save, not appended to.
         string saveJson = JsonMapper.ToJson(m_LocalResMD5MapDir);
-        string localDir = ABConstConfig.GetPersistentPath_FileStream_SyncFolder + "ResMD5MapJson/LocalResMD5Map.json";
-        var dirFile = Path.GetDirectoryName(localDir);
-        if(!Directory.Exists(dirFile))
+        string localMapPath = ABConstConfig.GetPersistentPath_FileStream_SyncFolder + "ResMD5MapJson/LocalResMD5Map.json";
+        var mapDir = Path.GetDirectoryName(localMapPath);
+        if(!Directory.Exists(mapDir))
         {
-            Directory.CreateDirectory(dirFile);
+            Directory.CreateDirectory(mapDir);
         }
-        File.WriteAllText(localDir, saveJson, System.Text.Encoding.UTF8);
+        File.WriteAllText(localMapPath, saveJson, System.Text.Encoding.UTF8);
         LogManager.Log("----------写入成功：" + fileName);
     }
 

@@ -4,11 +4,11 @@ public class Help {
 
     public static Color ParseColor(string text, int offset,float alpha)
     {
-        int num = (HexToDecimal(text[offset]) << 4) | HexToDecimal(text[offset + 1]);
-        int num2 = (HexToDecimal(text[offset + 2]) << 4) | HexToDecimal(text[offset + 3]);
-        int num3 = (HexToDecimal(text[offset + 4]) << 4) | HexToDecimal(text[offset + 5]);
-        float num4 = 0.003921569f;
-        return new Color(num4 * num, num4 * num2, num4 * num3, alpha);
+        int red = (HexToDecimal(text[offset]) << 4) | HexToDecimal(text[offset + 1]);
+        int green = (HexToDecimal(text[offset + 2]) << 4) | HexToDecimal(text[offset + 3]);
+        int blue = (HexToDecimal(text[offset + 4]) << 4) | HexToDecimal(text[offset + 5]);
+        float scale = 0.003921569f;//1/255
+        return new Color(scale * red, scale * green, scale * blue, alpha);
     }
 
     public static int HexToDecimal(char ch)
@@ -75,9 +75,7 @@ public class Help {
     public static int GetNowTime()
     {
         System.DateTime dateTime = new System.DateTime(1970, 1, 1);
-        int num = (int)((System.DateTime.UtcNow.Ticks - dateTime.Ticks) / (10000000));
-
-        return num;
+        return (int)((System.DateTime.UtcNow.Ticks - dateTime.Ticks) / System.TimeSpan.TicksPerSecond);
     }
 
 }

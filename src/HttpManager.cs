@@ -63,7 +63,7 @@ public class HttpManager
             NetLinkerWaitMgr.instance.OpenWaitUI(5f * (RetryCount + 1), null);
 		}
 
-        Coroutine nVal = MonoBehaviourForSCO.GetInstance().StartCoroutine(Get_Bytes(url, isSign, succeedFunc, errorFunc));
+        Coroutine coroutine = MonoBehaviourForSCO.GetInstance().StartCoroutine(Get_Bytes(url, isSign, succeedFunc, errorFunc));
         // A second request for a URL that is already tracked still runs, but without a timer or
         // retries.
         if (RetryCount > 0 && !m_dicURL.ContainsKey(url))
@@ -71,7 +71,7 @@ public class HttpManager
             URLData nData = new URLData(url, RetryCount);
             nData.succeedFunc = succeedFunc;
             nData.errorFunc = errorFunc;
-            nData.mCoroutine = nVal;
+            nData.mCoroutine = coroutine;
             nData.isSign = isSign;
             m_dicURL.Add(url, nData);
 
@@ -87,13 +87,13 @@ public class HttpManager
             NetLinkerWaitMgr.instance.OpenWaitUI(5f * (RetryCount + 1), null);
         }
 
-        Coroutine nVal = MonoBehaviourForSCO.GetInstance().StartCoroutine(Do_Bytes(url, isSign, param, succeedFunc, errorFunc));
+        Coroutine coroutine = MonoBehaviourForSCO.GetInstance().StartCoroutine(Do_Bytes(url, isSign, param, succeedFunc, errorFunc));
         if (RetryCount > 0 && !m_dicURL.ContainsKey(url))
         {
             URLData nData = new URLData(url, RetryCount);
             nData.succeedFunc = succeedFunc;
             nData.errorFunc = errorFunc;
-            nData.mCoroutine = nVal;
+            nData.mCoroutine = coroutine;
             nData.param = param;
             nData.isSign = isSign;
             m_dicURL.Add(url, nData);

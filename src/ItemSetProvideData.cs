@@ -12,13 +12,13 @@ public class ItemSetProvideData : MonoBehaviour {
   public   void SetProvideData(PropVo mPropVo) {
         if (mIcon)
         {
-            UIResourceLoadMgr.LoadAsset_Texture(mPropVo.Icon, null, (RawImage)mIcon);
+            UIResourceLoadMgr.LoadAsset_Texture(mPropVo.Icon, null, mIcon);
         }
 
-        string _iastt = mPropVo.Type;
+        string propType = mPropVo.Type;
 
         if (misTatter) { 
-        if(_iastt.Equals("1"))
+        if(propType.Equals("1"))
         {
             misTatter.SetActive(true);
         }

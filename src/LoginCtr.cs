@@ -217,8 +217,8 @@ public class LoginCtr : MonoBehaviour
             {
                 mUserPactObj = o as GameObject;
                 mUserPactObj.transform.SetParent(transform.parent, false);
-                GetElement mGetElement = mUserPactObj.GetComponent<GetElement>();
-                mGetElement.getButton(0).onClick.AddListener(() =>
+                GetElement pactElement = mUserPactObj.GetComponent<GetElement>();
+                pactElement.getButton(0).onClick.AddListener(() =>
                 {
                     this.mGetElement.getRectTransform(0).GetComponent<Toggle>().isOn = true;
                     mUserPactObj.SetActive(false);

@@ -45,17 +45,17 @@ public class LoginMain : MonoBehaviour, DolphinCallBackInterface
         // obj is a string of the form "source|target". Files come from the "SyncFolder" under the
         // source root. If that folder is missing, startup goes straight on to GameMainInto without
         // copying. UI and PlayerPrefs access is posted to the main thread.
-        var targetPath = objPath[0] + "SyncFolder";
+        var sourcePath = objPath[0] + "SyncFolder";
 
-        if (!Directory.Exists(targetPath))
+        if (!Directory.Exists(sourcePath))
         {
-            Debug.LogError("---------StreamingAssets目录下不存在文件夹：" + targetPath);
+            Debug.LogError("---------StreamingAssets目录下不存在文件夹：" + sourcePath);
             MainThread.RunOnMainThread(GameMainInto);
             return;
         }
 
-        var targetDir = new DirectoryInfo(targetPath);
-        var targetFiles = targetDir.GetFiles("*.*", SearchOption.AllDirectories);
+        var sourceDir = new DirectoryInfo(sourcePath);
+        var sourceFiles = sourceDir.GetFiles("*.*", SearchOption.AllDirectories);
 
         //不放在主线程容易报内存访问异常导致闪退
         if (Utility.Singleton<StreetDataMgr>.Instance.IsPublic)
@@ -74,11 +74,11 @@ public class LoginMain : MonoBehaviour, DolphinCallBackInterface
 
         // allCount is a float so copiedCount / allCount divides in floating point; 30 of 120 files
         // gives 0.25 rather than 0.
-        float allCount = targetFiles.Length;
+        float allCount = sourceFiles.Length;
 
-        for (int k = 0; k < targetFiles.Length; k++)
+        for (int k = 0; k < sourceFiles.Length; k++)
         {
-            FileInfo file = targetFiles[k];
+            FileInfo file = sourceFiles[k];
             string file_full_name = file.FullName;//SyncFolder的全路径
             //取出 /SyncFolder/xxx.xxx 部分    大包的路径
             string tagrtFilePath = objPath[1] + file_full_name.Substring(file_full_name.IndexOf("SyncFolder"));
@@ -170,8 +170,6 @@ public class LoginMain : MonoBehaviour, DolphinCallBackInterface
     private void GameMainInto()
     {
         SqLiteConnector.Instance.Connector("heartshore_cn.db");
-
-        string str = CurrentBundleVersion.version;
 
         TextAsset tipsAsset = Resources.Load("tips") as TextAsset;
         JsonData jd_temp = JsonMapper.ToObject(tipsAsset.text);
@@ -401,7 +399,7 @@ public class LoginMain : MonoBehaviour, DolphinCallBackInterface
                 {
                     // Casting to float avoids integer division. For example, 3,000,000 of
                     // 12,000,000 bytes gives 0.25. A totalSize of 0 skips the update.
-                    float per = (float)nowSize / (float)totalSize;
+                    float per = (float)nowSize / totalSize;
                     LoaingObj.SetLoading(string.Empty, per);
                     if (LoaingObj.load_yellow.fillAmount == 1)
                     {

@@ -52,15 +52,15 @@ public class LoginPanel : MonoBehaviour
         Utility.Singleton<Utility.EventManager>.Instance.AddEventListener(EventID.LoginOpenForgetView, OpenForgetView);
         Utility.Singleton<Utility.EventManager>.Instance.AddEventListener(EventID.ChannelLogin, OnChannelLogin);
 
-        string _temp = CurrentBundleVersion.version;
+        string version = CurrentBundleVersion.version;
 
         if (SceneChangeDebug.m_instance.isTestMode)
         {
-            mGetElement.getText(1).text = SceneChangeDebug.m_instance.VerStr + "_ver:" + _temp.Substring(0, _temp.LastIndexOf(".")); 
+            mGetElement.getText(1).text = SceneChangeDebug.m_instance.VerStr + "_ver:" + version.Substring(0, version.LastIndexOf(".")); 
         }
         else
         {
-            mGetElement.getText(1).text =  "ver:" + _temp.Substring(0, _temp.LastIndexOf(".")); 
+            mGetElement.getText(1).text =  "ver:" + version.Substring(0, version.LastIndexOf(".")); 
         }
 
         mGetElement.getButton(0).onClick.AddListener(OnClickUserPact);
@@ -153,8 +153,8 @@ public class LoginPanel : MonoBehaviour
 
     public void MainInTo()
     {
-        string str2 = PlayerPrefs.GetString("playerName");
-        if (str2.Equals(string.Empty))
+        string playerName = PlayerPrefs.GetString("playerName");
+        if (playerName.Equals(string.Empty))
         {
             mGetElement.getText(0).text = string.Empty;
         }

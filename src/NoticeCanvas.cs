@@ -19,9 +19,8 @@ public class NoticeCanvas : MonoBehaviour {
     {
         string platform = "android";
         string url = CurrentBundleVersion.webGameServerIp + "announcement/" + platform + "";
-        NetLinkerManager.Http_Get_Bytes(url, (string ba) =>
+        NetLinkerManager.Http_Get_Bytes(url, (string retText) =>
         {
-            string retText = ba;
             if (string.IsNullOrEmpty(retText)) return;
             var Data = JsonMapper.ToObject(retText);
             int code = int.Parse(Data["code"].ToString());

@@ -118,12 +118,12 @@ public class StreetDataMgr : Singleton<StreetDataMgr>
         {
             if (www != null)
             {
-                string roleDressAttrCon = www.text;
+                string configText = www.text;
 
-                if (!string.IsNullOrEmpty(roleDressAttrCon))
+                if (!string.IsNullOrEmpty(configText))
                 {
                     if (callFun != null)
-                        callFun(roleDressAttrCon);
+                        callFun(configText);
                 }
                 else
                 {

@@ -8,7 +8,7 @@ using DG.Tweening;
 // 角色资源状态条   UI
 public class UIRoleInfo : MonoBehaviour
 {
-    private GetElement mRoleInfoGem = null;          // 属性组件
+    private GetElement mGetElement = null;          // 属性组件
 
     private JsonData servPhoneEventJd;
     /// <summary>
@@ -18,24 +18,24 @@ public class UIRoleInfo : MonoBehaviour
     void Awake()
     {
         s_Instance = this;
-        mRoleInfoGem = GetComponent<GetElement>();
+        mGetElement = GetComponent<GetElement>();
 
         //钻石
-        mRoleInfoGem.getButton((int)ERoleInfoOBJ.OBJ_GEMBTN).onClick.AddListener(() =>
+        mGetElement.getButton((int)ERoleInfoOBJ.OBJ_GEMBTN).onClick.AddListener(() =>
             {
                 //商店界面 推荐
                 ShopMain.OpenShop(null, (byte)CurrencyType.Gem);
             });
 
         //金币
-        mRoleInfoGem.getButton((int)ERoleInfoOBJ.OBJ_COINBTN).onClick.AddListener(() =>
+        mGetElement.getButton((int)ERoleInfoOBJ.OBJ_COINBTN).onClick.AddListener(() =>
         {
             //商店界面 推荐
             ShopMain.OpenShop(null, (byte)CurrencyType.Gold);
         });
 
 
-        EventTriggerListener.GetListener(mRoleInfoGem.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE)).onPointerClick += delegate(GameObject o)
+        EventTriggerListener.GetListener(mGetElement.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE)).onPointerClick += delegate(GameObject o)
         {
             TTUIPage.ShowPage<UIPhoneMainPage>();
         };
@@ -102,21 +102,21 @@ public class UIRoleInfo : MonoBehaviour
         // progress.
         if (isPhoenOpen == true || isPhoneGuideProg == true)
         {
-            mRoleInfoGem.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE).SetActive(true);
+            mGetElement.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE).SetActive(true);
         }
         else
         {
-            mRoleInfoGem.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE).SetActive(false);
+            mGetElement.getGameObject((int)ERoleInfoOBJ.OBJ_PHONE).SetActive(false);
         }
 
         // The new-tips mark shows for any new message or a missed call.
         if (Singleton<StreetDataMgr>.Instance.IsPhoneNewMessage() == true || Singleton<StreetDataMgr>.Instance.IsMissedCall() == true)
         {
-            mRoleInfoGem.getGameObject((int)ERoleInfoOBJ.OBJ_NEWTIPS).SetActive(true);
+            mGetElement.getGameObject((int)ERoleInfoOBJ.OBJ_NEWTIPS).SetActive(true);
         }
         else
         {
-            mRoleInfoGem.getGameObject((int)ERoleInfoOBJ.OBJ_NEWTIPS).SetActive(false);
+            mGetElement.getGameObject((int)ERoleInfoOBJ.OBJ_NEWTIPS).SetActive(false);
         }
     }
 
@@ -124,7 +124,7 @@ public class UIRoleInfo : MonoBehaviour
     {
         servPhoneEventJd = null;
 
-        RectTransform mRawImageObj = mRoleInfoGem.getRectTransform(0);
+        RectTransform mRawImageObj = mGetElement.getRectTransform(0);
         mRawImageObj.rotation = Quaternion.Euler(new Vector3(0, 0, 0));
 
         mRawImageObj.GetComponent<DOTweenAnimation>().DOKill();
@@ -194,7 +194,7 @@ public class UIRoleInfo : MonoBehaviour
 
             //加载头像
             string strHeadIcon = string.Format("touxiang_man_{0}", GameMain.m_RoleData.BinaryData.Head);
-            UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, s_Instance.mRoleInfoGem.getRawImage(0));
+            UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, s_Instance.mGetElement.getRawImage(0));
         }
     }
 
@@ -217,14 +217,14 @@ public class UIRoleInfo : MonoBehaviour
             }
         }
 
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gem.ToString();
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gold.ToString();
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_NAME).text = GameMain.m_RoleData.Name;
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_LV).text = "Lv." + Commons.by_S_VIPLv.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gem.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gold.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_NAME).text = GameMain.m_RoleData.Name;
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_LV).text = "Lv." + Commons.by_S_VIPLv.ToString();
 
         //加载头像
         string strHeadIcon = string.Format("touxiang_man_{0}", GameMain.m_RoleData.BinaryData.Head);
-        UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, mRoleInfoGem.getRawImage(0));
+        UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, mGetElement.getRawImage(0));
     }
 
     void OnDisable()

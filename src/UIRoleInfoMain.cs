@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class UIRoleInfoMain : MonoBehaviour
 {
-    private GetElement mRoleInfoGem = null;          // 属性组件
+    private GetElement mGetElement = null;          // 属性组件
 
     public BigScale BigScaleScript;
     public BigScale MoneyBigSt;
@@ -25,10 +25,10 @@ public class UIRoleInfoMain : MonoBehaviour
 	void Awake()
 	{
 			
-		mRoleInfoGem = GetComponent<GetElement>();
+		mGetElement = GetComponent<GetElement>();
 
         //钻石按钮
-        mRoleInfoGem.getButton((int)ERoleInfoOBJ.OBJ_GEMBTN).onClick.AddListener(() => { 
+        mGetElement.getButton((int)ERoleInfoOBJ.OBJ_GEMBTN).onClick.AddListener(() => { 
             // Both shop buttons stay locked with a notice until byGuideStep reaches 210.
             if (Commons.Instance.byGuideStep < 210) {
                 SystemMessage.Instance.Set_SureButtonName("确定");
@@ -40,7 +40,7 @@ public class UIRoleInfoMain : MonoBehaviour
         });
 
         //金币按钮
-        mRoleInfoGem.getButton((int)ERoleInfoOBJ.OBJ_COINBTN).onClick.AddListener(() =>
+        mGetElement.getButton((int)ERoleInfoOBJ.OBJ_COINBTN).onClick.AddListener(() =>
             {
                 if (Commons.Instance.byGuideStep < 210) {
                     SystemMessage.Instance.Set_SureButtonName("确定");
@@ -93,14 +93,14 @@ public class UIRoleInfoMain : MonoBehaviour
             }
         }
 
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gem.ToString();
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gold.ToString();
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_NAME).text = GameMain.m_RoleData.Name;
-        mRoleInfoGem.getText((int)ERoleInfoOBJ.OBJ_LV).text = "Lv." + Commons.by_S_VIPLv.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_GEMVALUE).text = GameMain.m_RoleData.Gem.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_COINVALUE).text = GameMain.m_RoleData.Gold.ToString();
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_NAME).text = GameMain.m_RoleData.Name;
+        mGetElement.getText((int)ERoleInfoOBJ.OBJ_LV).text = "Lv." + Commons.by_S_VIPLv.ToString();
 
         //加载头像
         string strHeadIcon = string.Format("touxiang_man_{0}", GameMain.m_RoleData.BinaryData.Head);
-        UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, mRoleInfoGem.getRawImage(0));
+        UIResourceLoadMgr.LoadAsset_Texture(strHeadIcon, null, mGetElement.getRawImage(0));
     }
 
     void OnDisable()

@@ -306,7 +306,7 @@ public delegate void DELE_VOID_INT(Int32 number);
 public delegate int DELE_INT_BYTES(Byte[] ba);
 public delegate int DELE_INT();
 public delegate float DELE_FLOAT();
-public delegate void DELE_VOID_JsonData(JsonData str);
+public delegate void DELE_VOID_JsonData(JsonData data);
 public delegate void DELE_VOID();
 public delegate void OptionalVariableParams(params object[] args);
 public delegate void OnResourceLoadedNoParams(UnityEngine.Object o);

@@ -98,12 +98,12 @@ namespace ProtocolBuffer.HotUpdate
         {
             //Offset = 4 
             int Offset_t = 4;
-            ushort filelen = BitConverter.ToUInt16(buffer, Offset_t);
+            ushort fileCount = BitConverter.ToUInt16(buffer, Offset_t);
             Offset_t += 2;
             string baseFull = Path.GetFullPath(m_SavePath).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            for (int i = 0; i < filelen; i++)
+            for (int i = 0; i < fileCount; i++)
             {
-                unpackgae_progress = (i + 1.0f) / filelen;
+                unpackgae_progress = (i + 1.0f) / fileCount;
                 short pathlen = BitConverter.ToInt16(buffer, Offset_t);
                 Offset_t += 2;
                 string path = Encoding.UTF8.GetString(buffer, Offset_t, pathlen);

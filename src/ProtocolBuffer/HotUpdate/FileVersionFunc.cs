@@ -18,7 +18,7 @@ namespace ProtocolBuffer.HotUpdate
         {
             string result = string.Empty;
             string strResult = string.Empty;
-            byte[] asciiBytes = null;
+            byte[] hashBytes = null;
 
             FileStream pFileStrem = null;
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
@@ -29,12 +29,12 @@ namespace ProtocolBuffer.HotUpdate
                 pFileStrem = new FileStream(pathName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 
                 //开始计算
-                asciiBytes = md5.ComputeHash(pFileStrem);
+                hashBytes = md5.ComputeHash(pFileStrem);
                 
                 pFileStrem.Close();
                 
                 //将字节分组转成字符串，并去掉中间的“-”
-                strResult = BitConverter.ToString(asciiBytes);
+                strResult = BitConverter.ToString(hashBytes);
                 strResult = strResult.Replace("-", string.Empty);
                 result = strResult;
             }
@@ -51,16 +51,16 @@ namespace ProtocolBuffer.HotUpdate
         {
             string result = string.Empty;
             string strResult = string.Empty;
-            byte[] asciiBytes = null;
+            byte[] hashBytes = null;
 
             MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
             try
             {
                 //开始计算
-                asciiBytes = md5.ComputeHash(Encoding.ASCII.GetBytes(str));
+                hashBytes = md5.ComputeHash(Encoding.ASCII.GetBytes(str));
 
                 //将字节转成字符串，并去掉中间的“-”
-                strResult = BitConverter.ToString(asciiBytes);
+                strResult = BitConverter.ToString(hashBytes);
                 strResult = strResult.Replace("-", string.Empty);
                 result = strResult;
             }
@@ -150,10 +150,10 @@ namespace ProtocolBuffer.HotUpdate
         public FileVersionList UnPackage(string loadpath)
         {
             //读取二进制数据
-            FileStream writeFile = new FileStream(loadpath, FileMode.Open);
-            byte[] readBytes = new byte[writeFile.Length];
-            writeFile.Read(readBytes, 0, readBytes.Length);
-            writeFile.Close();
+            FileStream readFile = new FileStream(loadpath, FileMode.Open);
+            byte[] readBytes = new byte[readFile.Length];
+            readFile.Read(readBytes, 0, readBytes.Length);
+            readFile.Close();
             //储存文件列表的信息
             FileVersionList tempFileVersionList = new FileVersionList();
             //反解码数组
