@@ -85,7 +85,6 @@ public class ChannelMgr : MonoSingletion<ChannelMgr> {
             }
         }
         string strRoleGrade = Commons.by_S_VIPLv.ToString();//VIP等级
-        string Power = GameMain.m_RoleData.Gem.ToString();
         DANGLEPlugin.Instance.UpLoadRoleInfo( "1", strRoleId, strRoleName, strRoleGrade);
     }
     //上传角色信息
@@ -104,7 +103,6 @@ public class ChannelMgr : MonoSingletion<ChannelMgr> {
             }
         }
         string strRoleGrade = Commons.by_S_VIPLv.ToString();//VIP等级
-        string Power = GameMain.m_RoleData.Gem.ToString();
         DANGLEPlugin.Instance.UpLoadRoleInfo("2", strRoleId, strRoleName, strRoleGrade);
     }
     //上传角色信息
@@ -123,7 +121,6 @@ public class ChannelMgr : MonoSingletion<ChannelMgr> {
             }
         }
         string strRoleGrade = Commons.by_S_VIPLv.ToString();//VIP等级
-        string Power = GameMain.m_RoleData.Gem.ToString();
         DANGLEPlugin.Instance.UpLoadRoleInfo("3", strRoleId, strRoleName, strRoleGrade);
     }
 

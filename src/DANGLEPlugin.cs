@@ -160,8 +160,7 @@ public class DANGLEPlugin : MonoSingletion<DANGLEPlugin>
         string url = CurrentBundleVersion.webGameServerIp + "dangle/pay/sign" + "";
         NetLinkerManager.Http_Post_JsonData(url, form, false, s =>
         {
-            JsonData data = s;
-            this.PayMent((float)Convert.ToDouble(money), str_productId, str_prdouctName, data["data"]["sign"].ToString(), str_ext, str_TransNo);
+            this.PayMent((float)Convert.ToDouble(money), str_productId, str_prdouctName, s["data"]["sign"].ToString(), str_ext, str_TransNo);
         });
     }
     void PaySuccess(string args)

@@ -50,9 +50,7 @@ public class IOSMainCtr : MonoBehaviour
 
     public bool ReceiptNull()
     {
-        bool readdata = false;
-
-        return readdata;
+        return false;
     }
 
     //删除文件

@@ -18,7 +18,7 @@ namespace ExecuteFunc
 			ProtocolBuffer.Serializer.Deserialize(_STC_MR, buffer, 0);
 			// The mail index is a position in the main list. The panel list is in reverse order,
 			// so index 0 maps to its last element.
-			MainBtnsCtr.Instance.MailBtnScript.List_Mails[(int)_STC_MR.index].read = 1;
+			MainBtnsCtr.Instance.MailBtnScript.List_Mails[_STC_MR.index].read = 1;
 			if (MailPanel.Instance != null)
 			{
 				// With 5 mails and index 1, the panel entry is at position 3.

@@ -43,14 +43,12 @@ namespace ExecuteFunc
             GameMain.Girl_Feeling = 0;
             GameMain.m_GirlBinaryData.Girl_Feeling = 0;
             GameMain.m_GirlBinaryData.Girl_Progress = 1;
-            GameMain.m_GirlBinaryData.Girl_Path = (ProtoLogin.PathType)(int)p.path;
+            GameMain.m_GirlBinaryData.Girl_Path = (ProtoLogin.PathType)p.path;
 
             GameMain.UpDataCurGilrFeeling(0);
             GameMain.m_GirlBinaryData.PassTime.Add(p.passtime);
 
             ProtoLogin.PY_Data py = new ProtoLogin.PY_Data();
-
-            py = new ProtoLogin.PY_Data();
             py.choose = 0;
             // The new record's day is one past the last record, so Girl_pylist must already hold
             // at least one entry or indexing Count - 1 throws.
@@ -146,19 +144,19 @@ namespace ExecuteFunc
             Serializer.Deserialize(p, buffer);
 
             // Attribute types 1 to 4 map to four stored values; any other type is ignored.
-            if (p.type == 1)
+            if (p.type == (int)eItemAttr.wh)
             {
                 GameMain.m_RoleData.BinaryData.wh_value = p.value;
             }
-            else if (p.type == 2)
+            else if (p.type == (int)eItemAttr.ys)
             {
                 GameMain.m_RoleData.BinaryData.ys_value = p.value;
             }
-            else if (p.type == 3)
+            else if (p.type == (int)eItemAttr.tn)
             {
                 GameMain.m_RoleData.BinaryData.tn_value = p.value;
             }
-            else if (p.type == 4)
+            else if (p.type == (int)eItemAttr.rz)
             {
                 GameMain.m_RoleData.BinaryData.rz_value = p.value;
             }
